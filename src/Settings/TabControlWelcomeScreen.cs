@@ -4,7 +4,7 @@ namespace cadUIDotNet.Settings {
 	using System.Windows.Forms;
 	using CutilDotNet.Helper;
 	using utilUIDotNet.Controls.Basic;
-	using utilUIDotNet.utilUI;
+	using static utilUIDotNet.utilUI;
 
 	public class TabControlWelcomeScreen : ControlTabControl {
 		private bool initialized = false;

@@ -10,7 +10,7 @@ using System.IO;
 using System.Windows.Forms;
 using utilUIDotNet.Controls;
 using utilUIDotNet.Controls.Basic;
-using utilUIDotNet.utilUI;
+using static utilUIDotNet.utilUI;
 
 namespace cadUIDotNet.Settings
 {

@@ -8,7 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using utilUIDotNet.Controls;
 using utilUIDotNet.UserControls;
-using utilUIDotNet.utilUI;
+using static utilUIDotNet.utilUI;
 
 namespace cadUIDotNet.Settings
 {

@@ -7,7 +7,7 @@ using System.Net;
 using System.Windows.Forms;
 using utilUIDotNet.Controls;
 using utilUIDotNet.UserControls;
-using utilUIDotNet.utilUI;
+using static utilUIDotNet.utilUI;
 
 namespace cadUIDotNet.Settings
 {

@@ -1,0 +1,39 @@
+// Stand-in for the maker's shared image list (the library can't be had): only the members cadUIDotNet uses.
+// Images are kept by name; a name that is asked for but was never added is a blank placeholder of the asked size.
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace utilUIDotNet.Util
+{
+	public class ResourceImageList
+	{
+		private readonly Dictionary<string, int> indexByName = new Dictionary<string, int>();
+
+		public ImageList ImageList { get; } = new ImageList { ColorDepth = ColorDepth.Depth32Bit, ImageSize = new Size(16, 16) };
+
+		/// <summary>Adds the named image of the library's art; art that is not here is a blank placeholder.</summary>
+		public int AddResource(string name, Color transparent)
+		{
+			if (indexByName.TryGetValue(name, out int index))
+				return index;
+			return AddBitmap(name, new Bitmap(ImageList.ImageSize.Width, ImageList.ImageSize.Height), transparent, false);
+		}
+
+		public int AddBitmap(string name, Bitmap bitmap, Color transparent, bool replace)
+		{
+			if (indexByName.TryGetValue(name, out int index))
+			{
+				if (replace)
+					ImageList.Images[index] = bitmap;
+				return index;
+			}
+			var copy = new Bitmap(bitmap);
+			copy.MakeTransparent(transparent);
+			ImageList.Images.Add(name, copy);
+			index = ImageList.Images.Count - 1;
+			indexByName[name] = index;
+			return index;
+		}
+	}
+}
