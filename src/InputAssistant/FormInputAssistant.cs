@@ -2204,7 +2204,7 @@ namespace cadUIDotNet.InputAssistant
 			// b key
 			if (e.KeyChar == 'b' || e.KeyChar == 'B')
 			{
-				SetPropertyText("bottom", "", true, false);
+				SetPropertyText("bottomtop", "", true, false);
 				e.Handled = true;
 				return;
 			}
@@ -2212,7 +2212,7 @@ namespace cadUIDotNet.InputAssistant
 			// t key
 			if (e.KeyChar == 't' || e.KeyChar == 'T')
 			{
-				SetPropertyText("top", "", true, false);
+				SetPropertyText("bottomtop", "", true, false);
 				e.Handled = true;
 				return;
 			}

@@ -11,5 +11,23 @@ namespace CutilDotNet.Helper
 		{
 			return DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
 		}
+
+		/// <summary>The list separator of the current culture (";" where the comma is the decimal separator).</summary>
+		public static string GetListSeparator()
+		{
+			return CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+		}
+
+		/// <summary>The number in the current culture with decPlaces decimals and at least minIntDigits integer digits.</summary>
+		public static string DoubleToString(double value, int minIntDigits, int decPlaces)
+		{
+			return value.ToString(new string('0', Math.Max(1, minIntDigits)) + "." + new string('0', decPlaces), CultureInfo.CurrentCulture);
+		}
+
+		/// <summary>Reads a number tolerantly: "." and "," are both taken as the decimal separator. Text that holds no number gives 0 and false.</summary>
+		public static bool StringToDoubleTol(string text, out double value)
+		{
+			return double.TryParse((text ?? "").Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+		}
 	}
 }

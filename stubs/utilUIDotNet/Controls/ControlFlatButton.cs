@@ -71,5 +71,18 @@ namespace utilUIDotNet.Controls
 				TextRenderer.DrawText(e.Graphics, Text, Font, textRect, Enabled ? ForeColor : SystemColors.GrayText, flags);
 			}
 		}
+
+		public enum Styles { Normal }
+
+		public Styles Style { get; set; }
+
+		/// <summary>The height of a line of text in the button's font.</summary>
+		public int TextHeight => Font.Height;
+
+		protected override void OnTextChanged(System.EventArgs e)
+		{
+			base.OnTextChanged(e);
+			Invalidate();
+		}
 	}
 }

@@ -35,5 +35,27 @@ namespace utilUIDotNet.Util
 			indexByName[name] = index;
 			return index;
 		}
+
+		private readonly Dictionary<int, Image> sizedImages = new Dictionary<int, Image>();
+
+		/// <summary>Adds the named image at the asked size; art that is not here is a blank placeholder of that size.</summary>
+		public int AddResource(string name, int width, int height, Color transparent)
+		{
+			if (indexByName.TryGetValue(name, out int index))
+				return index;
+			var bitmap = new Bitmap(width, height);
+			index = AddBitmap(name, bitmap, transparent, false);
+			sizedImages[index] = bitmap;
+			return index;
+		}
+
+		/// <summary>The image of that index at the size it was added with.</summary>
+		public Image this[int index] => sizedImages.TryGetValue(index, out Image image) ? image : ImageList.Images[index];
+
+		/// <summary>A copy of the named image; art that is not here is a blank placeholder.</summary>
+		public Bitmap GetBitmap(string name, Color transparent)
+		{
+			return new Bitmap(this[AddResource(name, transparent)]);
+		}
 	}
 }
