@@ -87,7 +87,7 @@ namespace cadUIDotNet.Manager
 
         public UserControlElementTable Table => userControlElementTableMgrStorey;
 
-        public ControlPanel ControlPanelHeightSection => null;
+        public ControlPanel ControlPanelHeightSection => controlPanelHeightSection;
 
         public FormMgrStorey()
         {

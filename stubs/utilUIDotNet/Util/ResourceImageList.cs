@@ -35,5 +35,8 @@ namespace utilUIDotNet.Util
 			indexByName[name] = index;
 			return index;
 		}
+
+		/// <summary>The image at the index, null for an index that is not in the list.</summary>
+		public Image this[int index] => index >= 0 && index < ImageList.Images.Count ? ImageList.Images[index] : null;
 	}
 }
