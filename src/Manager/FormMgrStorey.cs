@@ -48,9 +48,9 @@ namespace cadUIDotNet.Manager
             {
                 return displayStyle;
             }
-            // Last is a request, not a stored style. It resolves to lastDisplayStyle. Moving to
-            // Section leaves lastDisplayStyle as it was, so Last after Section returns to the
-            // earlier Table or Tree view.
+            // Last is a request, not a stored style. It resolves to lastDisplayStyle. Leaving Table
+            // or Tree stores that view there and leaving Section does not, so Last after Section
+            // returns to the earlier Table or Tree view.
             set
             {
                 if (displayStyle != value)
@@ -59,7 +59,7 @@ namespace cadUIDotNet.Manager
                     {
                         value = lastDisplayStyle;
                     }
-                    else if (value != DisplayStyleType.Section)
+                    else if (displayStyle != DisplayStyleType.Section)
                     {
                         lastDisplayStyle = displayStyle;
                     }
