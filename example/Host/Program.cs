@@ -26,6 +26,7 @@ namespace Host
 			{
 				case "welcome": form = WelcomePart.Create(rest); break;
 				case "inputassistant": form = InputAssistantPart.Create(rest); break;
+				case "storey": form = StoreyPart.Create(rest); break;
 				default: return Usage();
 			}
 			if (form != null)

@@ -49,8 +49,8 @@ namespace utilUIDotNet.Util
 			return index;
 		}
 
-		/// <summary>The image of that index at the size it was added with.</summary>
-		public Image this[int index] => sizedImages.TryGetValue(index, out Image image) ? image : ImageList.Images[index];
+		/// <summary>The image of that index at the size it was added with; null for an index that is not in the list.</summary>
+		public Image this[int index] => index < 0 || index >= ImageList.Images.Count ? null : sizedImages.TryGetValue(index, out Image image) ? image : ImageList.Images[index];
 
 		/// <summary>A copy of the named image; art that is not here is a blank placeholder.</summary>
 		public Bitmap GetBitmap(string name, Color transparent)
