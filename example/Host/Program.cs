@@ -25,6 +25,7 @@ namespace Host
 			switch (args[0].ToLowerInvariant())
 			{
 				case "welcome": form = WelcomePart.Create(rest); break;
+				case "customize": form = CustomizePart.Create(rest); break;
 				default: return Usage();
 			}
 			if (form != null)

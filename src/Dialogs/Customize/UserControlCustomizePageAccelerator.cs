@@ -271,7 +271,7 @@ namespace cadUIDotNet.Dialogs.Customize
 			}
 
 			/// <summary>
-			/// Set once a command with the same name has taken this key. Clear resets it.
+			/// Set once a command with the same name, or the System menu, has taken this key. Clear resets it.
 			/// </summary>
 			private bool used;
 			public bool Used
@@ -661,8 +661,9 @@ namespace cadUIDotNet.Dialogs.Customize
 			{
 				if (!sa.Used)
 				{
-					int command = AddCommand(sa.Name, sa.ToolTip, IntPtr.Zero, -1, menuSystem, Accelerator_Type_System);
+					int command = AddCommand(sa.Name, sa.ToolTip, IntPtr.Zero, -1 - systemAccelerators.IndexOf(sa), menuSystem, Accelerator_Type_System);
 					AddAcceleratorKey(sa.Accelerator, command, menuSystem);
+					sa.Used = true;
 				}
 			}
 		}

@@ -11,5 +11,25 @@ namespace CutilDotNet.Util
 		{
 			return hObject != IntPtr.Zero;
 		}
+
+		public struct RECT
+		{
+			public int Left, Top, Right, Bottom;
+
+			public int Width => Right - Left;
+			public int Height => Bottom - Top;
+		}
+
+		/// <summary>The client area of the window of that handle, if it is one of this program's controls.</summary>
+		public static bool GetClientRect(IntPtr hWnd, out RECT rect)
+		{
+			rect = new RECT();
+			System.Windows.Forms.Control control = System.Windows.Forms.Control.FromHandle(hWnd);
+			if (control == null)
+				return false;
+			rect.Right = control.ClientSize.Width;
+			rect.Bottom = control.ClientSize.Height;
+			return true;
+		}
 	}
 }

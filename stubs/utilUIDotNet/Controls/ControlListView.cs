@@ -38,5 +38,20 @@ namespace utilUIDotNet.Controls.Basic
 		{
 			return Columns.Add(text, width);
 		}
+
+		/// <summary>The shared image list the items' image indexes point into.</summary>
+		public Util.ResourceImageList ImageList => utilUI.ResourceImageList;
+
+		/// <summary>Lays the control over the column's header; with sizeToColumn it takes the column's width.</summary>
+		public void AddColumnControl(int column, Control control, bool sizeToColumn)
+		{
+			int left = 0;
+			for (int i = 0; i < column; i++)
+				left += Columns[i].Width;
+			control.Location = new Point(left, 0);
+			if (sizeToColumn)
+				control.Width = Columns[column].Width;
+			Controls.Add(control);
+		}
 	}
 }

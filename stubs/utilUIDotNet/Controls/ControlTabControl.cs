@@ -35,5 +35,47 @@ namespace utilUIDotNet.Controls.Basic
 					SelectedIndex = value;
 			}
 		}
+
+		public ControlTabControl()
+		{
+		}
+
+		public ControlTabControl(System.ComponentModel.IContainer container)
+		{
+			container?.Add(this);
+		}
+
+		/// <summary>Adds the control at its own size on a new page; returns the page's index.</summary>
+		public int AddPage(Control control, string title)
+		{
+			AddPage(control, title, DockStyle.None);
+			return TabPages.Count - 1;
+		}
+
+		public int AddPage(System.IntPtr controlHandle, string title)
+		{
+			return AddPage(Control.FromHandle(controlHandle), title);
+		}
+
+		public void RemovePage(int index)
+		{
+			if (index >= 0 && index < TabPages.Count)
+				TabPages.RemoveAt(index);
+		}
+
+		public void RemovePage(Control control)
+		{
+			RemovePage(GetPageIndex(control));
+		}
+
+		public void RemovePage(System.IntPtr controlHandle)
+		{
+			RemovePage(Control.FromHandle(controlHandle));
+		}
+
+		public int GetPageIndex(System.IntPtr controlHandle)
+		{
+			return GetPageIndex(Control.FromHandle(controlHandle));
+		}
 	}
 }

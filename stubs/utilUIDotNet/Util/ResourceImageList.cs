@@ -35,5 +35,23 @@ namespace utilUIDotNet.Util
 			indexByName[name] = index;
 			return index;
 		}
+
+		public int AddResource(string name, int width, int height, Color transparent)
+		{
+			if (indexByName.TryGetValue(name, out int index))
+				return index;
+			return AddBitmap(name, new Bitmap(width, height), transparent, false);
+		}
+
+		/// <summary>Adds an image that has no name; returns its index.</summary>
+		public int AddBitmap(Bitmap bitmap, Color transparent)
+		{
+			var copy = new Bitmap(bitmap);
+			copy.MakeTransparent(transparent);
+			ImageList.Images.Add(copy);
+			return ImageList.Images.Count - 1;
+		}
+
+		public Image this[int index] => ImageList.Images[index];
 	}
 }

@@ -1,0 +1,19 @@
+// Stand-in for the maker's text box (the library can't be had): only the members cadUIDotNet uses.
+using System.Windows.Forms;
+
+namespace utilUIDotNet.Controls.Basic
+{
+	public class ControlTextBox : TextBox
+	{
+		private readonly ToolTip toolTip = new ToolTip();
+		private string tooltipText = "";
+
+		public bool EditableOnFocus { get; set; }
+
+		public string TooltipText
+		{
+			get { return tooltipText; }
+			set { tooltipText = value ?? ""; toolTip.SetToolTip(this, tooltipText); }
+		}
+	}
+}
