@@ -57,5 +57,14 @@ namespace utilUIDotNet.Util
 		{
 			return new Bitmap(this[AddResource(name, transparent)]);
 		}
+
+		/// <summary>Adds an image that has no name; returns its index.</summary>
+		public int AddBitmap(Bitmap bitmap, Color transparent)
+		{
+			var copy = new Bitmap(bitmap);
+			copy.MakeTransparent(transparent);
+			ImageList.Images.Add(copy);
+			return ImageList.Images.Count - 1;
+		}
 	}
 }
