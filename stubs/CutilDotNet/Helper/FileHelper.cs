@@ -12,7 +12,12 @@ namespace CutilDotNet.Helper
 			try
 			{
 				if (Environment.OSVersion.Platform == PlatformID.Unix)
+				{
+					// A document path written with backslashes is handed on with the system's separator.
+					if (!path.Contains("://"))
+						path = path.Replace('\\', '/');
 					Process.Start(new ProcessStartInfo("xdg-open") { Arguments = "\"" + path.Replace("\"", "\\\"") + "\"", UseShellExecute = false });
+				}
 				else
 					Process.Start(path);
 				return true;

@@ -25,7 +25,10 @@ namespace utilUIDotNet.Util
 			if (indexByName.TryGetValue(name, out int index))
 			{
 				if (replace)
+				{
 					ImageList.Images[index] = bitmap;
+					images[index] = bitmap;
+				}
 				return index;
 			}
 			var copy = new Bitmap(bitmap);
@@ -33,7 +36,16 @@ namespace utilUIDotNet.Util
 			ImageList.Images.Add(name, copy);
 			index = ImageList.Images.Count - 1;
 			indexByName[name] = index;
+			images.Add(copy);
 			return index;
+		}
+
+		/// <summary>The image of that index in the size it was added in; the list itself holds it at ImageSize.</summary>
+		private readonly List<Image> images = new List<Image>();
+
+		public Image GetImage(int index)
+		{
+			return index >= 0 && index < images.Count ? images[index] : null;
 		}
 	}
 }
