@@ -25,7 +25,10 @@ namespace utilUIDotNet.Util
 			if (indexByName.TryGetValue(name, out int index))
 			{
 				if (replace)
+				{
 					ImageList.Images[index] = bitmap;
+					images[index] = bitmap;
+				}
 				return index;
 			}
 			var copy = new Bitmap(bitmap);
@@ -33,24 +36,20 @@ namespace utilUIDotNet.Util
 			ImageList.Images.Add(name, copy);
 			index = ImageList.Images.Count - 1;
 			indexByName[name] = index;
+			images.Add(copy);
 			return index;
 		}
-
-		private readonly Dictionary<int, Image> sizedImages = new Dictionary<int, Image>();
 
 		/// <summary>Adds the named image at the asked size; art that is not here is a blank placeholder of that size.</summary>
 		public int AddResource(string name, int width, int height, Color transparent)
 		{
 			if (indexByName.TryGetValue(name, out int index))
 				return index;
-			var bitmap = new Bitmap(width, height);
-			index = AddBitmap(name, bitmap, transparent, false);
-			sizedImages[index] = bitmap;
-			return index;
+			return AddBitmap(name, new Bitmap(width, height), transparent, false);
 		}
 
 		/// <summary>The image of that index at the size it was added with; null for an index that is not in the list.</summary>
-		public Image this[int index] => index < 0 || index >= ImageList.Images.Count ? null : sizedImages.TryGetValue(index, out Image image) ? image : ImageList.Images[index];
+		public Image this[int index] => GetImage(index);
 
 		/// <summary>A copy of the named image; art that is not here is a blank placeholder.</summary>
 		public Bitmap GetBitmap(string name, Color transparent)
@@ -64,7 +63,16 @@ namespace utilUIDotNet.Util
 			var copy = new Bitmap(bitmap);
 			copy.MakeTransparent(transparent);
 			ImageList.Images.Add(copy);
+			images.Add(copy);
 			return ImageList.Images.Count - 1;
+		}
+
+		/// <summary>The image of that index in the size it was added in; the list itself holds it at ImageSize.</summary>
+		private readonly List<Image> images = new List<Image>();
+
+		public Image GetImage(int index)
+		{
+			return index >= 0 && index < images.Count ? images[index] : null;
 		}
 	}
 }
