@@ -8,7 +8,7 @@ using CutilDotNet.Util;
 
 using utilUIDotNet.Controls;
 using utilUIDotNet.UserControls;
-using utilUIDotNet.utilUI;
+using static utilUIDotNet.utilUI;
 
 namespace cadUIDotNet.Manager
 {

@@ -47,6 +47,8 @@ namespace cadUIDotNet.Manager
       // Registers both trees with the base manager form.
       this.AddElement(userControlElementTreeMgrLayer);
       this.AddElement(userControlElementTreeMgrLayerFilter);
+      // The filter toolbar's button clicks reach the host through the form's callback.
+      controlToolStripFilter.ToolStripCallback += (sender, args) => this.Callback((utilUIDotNet.UserControls.ElementCallbackArgs)args);
       userControlDataStorage.Visible = false;
 
       controlPictureBoxMinimize.BackColor = Color.Transparent;
