@@ -27,6 +27,7 @@ namespace Host
 			form.Init();
 			form.Project.Set(o.Get("projects", ""), o.Get("group", ""), o.Get("project", ""), o.Get("usegroup", "true") == "true");
 			form.AdjustSize();
+			Console.WriteLine("IsUpdateAvailable value=" + form.IsUpdateAvailable);
 			return form;
 		}
 
@@ -39,6 +40,12 @@ namespace Host
 				case "SetOpenTemplate":
 				case "SetOpenProject":
 					args.Handled = true;
+					break;
+				case "DoEndCad":
+					Console.WriteLine("GetUpdateExePath value=" + form.GetUpdateExePath());
+					Console.WriteLine("DownloadStatus value=" + form.DownloadStatus());
+					form.DisposeWelcomeScreen();
+					Application.ExitThread();
 					break;
 				case "DisposeAfterHide":
 					form.DisposeWelcomeScreen();

@@ -86,6 +86,9 @@ namespace cadUIDotNet.Settings {
 			if(Minor > version.Minor) {
 				return true;
 			}
+			if(Minor < version.Minor) {
+				return false;
+			}
 			if(Release > version.Release) {
 				return true;
 			}
