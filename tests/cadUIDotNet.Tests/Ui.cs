@@ -5,20 +5,38 @@ using System.Windows.Forms;
 
 namespace cadUIDotNet.Tests
 {
-	/// <summary>Runs test code on a thread of its own, as the CAD program's UI thread, and pumps its messages.</summary>
+	/// <summary>
+	/// Runs test code on one UI thread that all tests share, as the CAD program has one UI thread
+	/// (Mono's Windows Forms keeps per-process state on the first thread that used it).
+	/// </summary>
 	public static class Ui
 	{
+		private static readonly System.Collections.Concurrent.BlockingCollection<Action> queue = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+		static Ui()
+		{
+			var thread = new Thread(() =>
+			{
+				foreach (Action work in queue.GetConsumingEnumerable())
+					work();
+			}) { IsBackground = true };
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+		}
+
 		public static void Run(Action action)
 		{
 			Exception error = null;
-			var thread = new Thread(() =>
+			using (var done = new ManualResetEventSlim())
 			{
-				try { action(); }
-				catch (Exception ex) { error = ex; }
-			});
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			thread.Join();
+				queue.Add(() =>
+				{
+					try { action(); }
+					catch (Exception ex) { error = ex; }
+					finally { done.Set(); }
+				});
+				done.Wait();
+			}
 			if (error != null)
 				ExceptionDispatchInfo.Capture(error).Throw();
 		}

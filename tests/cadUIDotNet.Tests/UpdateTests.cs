@@ -171,9 +171,6 @@ namespace cadUIDotNet.Tests
 				Assert.True(form.IsUpdateAvailable);
 				form.Show();
 				Ui.Pump();
-				// Mono posts the WinForms context's calls to the thread that used it first, an earlier test's: here the web
-				// client's events come on pool threads, and the page hands them to this thread with Invoke.
-				SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
 				Click(Named<ControlFlatButton>(form, "controlFlatButtonDownload"));
 				form.Close();
 				AnswerMessageBox("Yes");
