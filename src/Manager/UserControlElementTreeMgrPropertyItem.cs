@@ -1,7 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using cadUIDotNet.Property;
+using CutilDotNet.Util;
 using utilUIDotNet.UserControls;
 
 namespace cadUIDotNet.Manager
@@ -52,6 +55,21 @@ namespace cadUIDotNet.Manager
         #region update
         private void UpdateControl(UserControlElementTreeMgrPropertyItemData itemData, Boolean sizeChanged)
         {
+            // The property control sits right of the tree's splitter; controls of data shown here
+            // before are taken out.
+            UserControlPropertyBaseData propertyData = itemData.PropertyItemData;
+            foreach (UserControlElementItem control in Controls.OfType<UserControlElementItem>().ToList())
+            {
+                if (propertyData == null || control != propertyData.Control)
+                    Controls.Remove(control);
+            }
+            itemData.VSplitterCount = propertyData != null ? 1 : 0;
+            if (propertyData != null && itemData.ParentElement is UserControlElementTreeMgrProperty tree)
+            {
+                Int32 x = Math.Max(0, tree.ValuePosX - Left);
+                itemData.GetVSplitterItem(0).Left = x;
+                ShowSubItem(propertyData, new Rectangle(x + 1, 0, Math.Max(1, Width - x - 1), Height));
+            }
         }
         protected override void UpdateControl(UpdateControlArgs args)
         {
@@ -256,6 +274,35 @@ namespace cadUIDotNet.Manager
                 }
             }
             return ctrl;
+        }
+
+        /// <summary>
+        /// Tells the host which image of which row was clicked.
+        /// </summary>
+        private void ExecutePropertyImageItemClicked(Int32 index, String command)
+        {
+            if (ItemData != null && ItemData.ParentElement != null)
+            {
+                Callback(new PropertyImageItemClickedEventArgs(ItemData.ParentElement, ItemData, index, command));
+            }
+        }
+
+        public class PropertyImageItemClickedEventArgs : ItemEventArgs
+        {
+            public UserControlElementTreeMgrPropertyItemData ItemData { get; }
+            public Int32 Index { get; }
+            public String Command { get; }
+
+            public PropertyImageItemClickedEventArgs(UserControlElement element, UserControlElementTreeMgrPropertyItemData itemData, Int32 index, String command)
+                : base(element)
+            {
+                ItemData = itemData;
+                Index = index;
+                Command = command;
+                AddParam(new DotNetCallbackArgsParamString("Item", itemData.TextCount > 0 ? itemData.GetTextItem(0).Text : "", 256));
+                AddParam(new DotNetCallbackArgsParamInt32("Index", index));
+                AddParam(new DotNetCallbackArgsParamString("Command", command, 256));
+            }
         }
         #endregion
         #region designer

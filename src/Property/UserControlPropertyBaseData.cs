@@ -1,7 +1,7 @@
 using CutilDotNet.Constants;
 using System.Drawing;
 using utilUIDotNet.UserControls;
-using utilUIDotNet.utilUI;
+using static utilUIDotNet.utilUI;
 
 namespace cadUIDotNet.Property
 {

@@ -1,10 +1,10 @@
 // Stand-in for the maker's button (the library can't be had): only the members cadUIDotNet uses.
-// Its label is its text; the tooltip shows on hover.
+// Its label is its text (a translation token shows as its text); the tooltip shows on hover.
 using System.Windows.Forms;
 
 namespace utilUIDotNet.Controls
 {
-	public enum ButtonStyles { Normal, ToolButton }
+	public enum ButtonStyles { Normal, ToolButton, OK }
 
 	public class ControlButton : Button
 	{
@@ -23,6 +23,25 @@ namespace utilUIDotNet.Controls
 		{
 			get { return tooltipText; }
 			set { tooltipText = value ?? ""; toolTip.SetToolTip(this, tooltipText); }
+		}
+
+		/// <summary>Asked first on a click: false stops the click there (no Click event, no dialog result).</summary>
+		public delegate bool OnClickEventHandler();
+
+		public event OnClickEventHandler OnButtonClick;
+
+		protected override void OnClick(System.EventArgs e)
+		{
+			if (OnButtonClick != null && !OnButtonClick())
+				return;
+			base.OnClick(e);
+		}
+
+		/// <summary>A translation token ("GROUP#id#text") shows as its text.</summary>
+		public override string Text
+		{
+			get { return base.Text; }
+			set { base.Text = CutilDotNet.Translation.TrtMsg.Get(value); }
 		}
 	}
 }

@@ -66,5 +66,17 @@ namespace utilUIDotNet.Util
 			ImageList.Images.Add(copy);
 			return ImageList.Images.Count - 1;
 		}
+
+		/// <summary>The index of the named image, -1 when it is not in the list.</summary>
+		public int IndexOf(string name)
+		{
+			return indexByName.TryGetValue(name, out int index) ? index : -1;
+		}
+
+		/// <summary>Adds the named image at the asked size (square); art that is not here is a blank placeholder of that size.</summary>
+		public int AddResource(string name, int size, Color transparent)
+		{
+			return AddResource(name, size, size, transparent);
+		}
 	}
 }
