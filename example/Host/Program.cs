@@ -28,6 +28,7 @@ namespace Host
 				case "inputassistant": form = InputAssistantPart.Create(rest); break;
 				case "storey": form = StoreyPart.Create(rest); break;
 				case "customize": form = CustomizePart.Create(rest); break;
+				case "property": form = PropertyPart.Create(rest); break;
 				default: return Usage();
 			}
 			if (form != null)
