@@ -30,6 +30,7 @@ namespace Host
 				case "customize": form = CustomizePart.Create(rest); break;
 				case "layer": form = LayerPart.Create(rest); break;
 				case "classify": form = ClassifyPart.Create(rest); break;
+				case "property": form = PropertyPart.Create(rest); break;
 				default: return Usage();
 			}
 			if (form != null)
