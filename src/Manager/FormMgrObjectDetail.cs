@@ -434,7 +434,7 @@ namespace cadUIDotNet.Manager
       if (text == null)
         return;
 
-      if (this.userControlComboBoxDarstellungsName.Items.Contains(text) == false)
+      if ((this.userControlComboBoxDarstellungsName.Items.Contains(text) == false) && (this.userControlComboBoxDarstellungsName.Items.Contains(text + this.globalTextPart) == false))
       {
         this.userControlComboBoxDarstellungsName.Items.Add(text);
 
@@ -463,8 +463,16 @@ namespace cadUIDotNet.Manager
 
         index = this.userControlComboBoxDarstellungsName.Items.IndexOf(text);
 
-        if (index > 0)
+        if (index > -1)
+        {
           this.userControlComboBoxDarstellungsName.Items.RemoveAt(index);
+
+          // The marked item moves up with the items after the removed one; removed, it is no longer marked.
+          if (index == this.globalViewDepthIndex)
+            this.globalViewDepthIndex = -1;
+          else if (index < this.globalViewDepthIndex)
+            this.globalViewDepthIndex--;
+        }
       }
     }
 

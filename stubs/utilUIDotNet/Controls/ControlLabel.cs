@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace utilUIDotNet.Controls
 {
-	public enum ControlLabelStyle { Normal }
+	public enum ControlLabelStyle { Normal, Default = Normal }
 
 	public class ControlLabel : Label
 	{

@@ -26,5 +26,25 @@ namespace utilUIDotNet.UserControls
 			get { return ComboBox.SelectedIndex; }
 			set { ComboBox.SelectedIndex = value; }
 		}
+
+		/// <summary>The text in the combo box: the selected item's, or what the user typed.</summary>
+		public override string Text
+		{
+			get { return ComboBox.Text; }
+			set { ComboBox.Text = value; }
+		}
+
+		/// <summary>True lets the user only choose from the list; false lets him type a text too.</summary>
+		public bool ReadOnly
+		{
+			get { return ComboBox.DropDownStyle == ComboBoxStyle.DropDownList; }
+			set { ComboBox.DropDownStyle = value ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown; }
+		}
+
+		public int DropDownHeight
+		{
+			get { return ComboBox.DropDownHeight; }
+			set { ComboBox.DropDownHeight = value; }
+		}
 	}
 }
