@@ -31,6 +31,7 @@ namespace Host
 				case "layer": form = LayerPart.Create(rest); break;
 				case "classify": form = ClassifyPart.Create(rest); break;
 				case "property": form = PropertyPart.Create(rest); break;
+				case "dataset": form = DataSetPart.Create(rest); break;
 				default: return Usage();
 			}
 			if (form != null)

@@ -13,10 +13,15 @@ namespace Host
 	/// property [filter=EXPR] &lt;name&gt;[=&lt;kind&gt;:&lt;value&gt;[:...]]...: the property panel with OK and Cancel, one row per
 	/// argument. A name without a kind is a row that only groups; PARENT/NAME puts the row under the row PARENT before it.
 	/// Kinds: float:V[:UNIT[:MIN[:MAX]]], integer:V[:MIN[:MAX]], string:V[:LENGTH], boolean:true|false,
-	/// option:V:ENTRY,ENTRY...[:edit], button:CAPTION, bitmap:IMAGENAME.
+	/// option:V:ENTRY,ENTRY...[:edit], button:CAPTION, bitmap:IMAGENAME, font:V:FONT,FONT...[:POS=HEADER,...],
+	/// image:INDEX:TEXT,TEXT..., pen:PEN, linetype:LINETYPE. A click on a pen or line type chooses the next one.
 	/// </summary>
 	public static class PropertyPart
 	{
+		/// <summary>The host's pen table: the colour of each pen (pen 0 has none).</summary>
+		private static readonly Color[] Pens = { Color.Empty, Color.Black, Color.Red, Color.Green, Color.Blue, Color.Orange, Color.Magenta, Color.Cyan };
+		private const int LineTypes = 5;
+
 		public static Form Create(string[] args)
 		{
 			var form = new FormMgrProperty { ShowButtons = true };
@@ -93,6 +98,34 @@ namespace Host
 				case "bitmap":
 					Image(At(1), Color.DarkOrange, At(1).Substring(0, 1));
 					return new UserControlPropertyBitmapData { BitmapName = At(1) };
+				case "font":
+					var fontData = new UserControlPropertyOptionFontData();
+					string[] fonts = At(2).Split(',');
+					for (int i = 0; i < fonts.Length; i++)
+						fontData.SetOption(i, fonts[i], i);
+					string[] headers = At(3).Length > 0 ? At(3).Split(',') : new string[0];
+					for (int i = 0; i < headers.Length; i++)
+						fontData.SetHeader(i, int.Parse(headers[i].Split('=')[0]), headers[i].Substring(headers[i].IndexOf('=') + 1));
+					fontData.SelectedIndex = Array.IndexOf(fonts, At(1));
+					return fontData;
+				case "image":
+					var imageData = new UserControlPropertyOptionImageData();
+					string[] texts = At(2).Split(',');
+					imageData.OptionCount = texts.Length;
+					for (int i = 0; i < texts.Length; i++)
+						using (Bitmap bitmap = Tile(texts[i]))
+							imageData.SetOption(i, bitmap.GetHbitmap(), Color.Magenta, texts[i]);
+					imageData.SelectedIndex = int.Parse(At(1));
+					return imageData;
+				case "pen":
+					// The CAD program offers its own pen choice; the host takes the next pen of its table.
+					var penData = new UserControlPropertyPenData { Pen = int.Parse(At(1)) };
+					penData.ValueChanged += d => penData.Pen = (penData.Pen + 1) % Pens.Length;
+					return penData;
+				case "linetype":
+					var lineTypeData = new UserControlPropertyLineTypeData { LineType = int.Parse(At(1)) };
+					lineTypeData.ValueChanged += d => lineTypeData.LineType = (lineTypeData.LineType + 1) % LineTypes;
+					return lineTypeData;
 			}
 			throw new ArgumentException("unknown kind: " + p[0]);
 		}
@@ -106,13 +139,32 @@ namespace Host
 				case UserControlPropertyBooleanData boolean: return "Value=" + boolean.Value;
 				case UserControlPropertyOptionData option: return "SelectedIndex=" + option.SelectedIndex + " Text=" + option.Text;
 				case UserControlPropertyButtonData button: return "Value=" + button.Value;
+				case UserControlPropertyOptionFontData font: return "SelectedIndex=" + font.SelectedIndex + " Font=" + font.OptionList[font.SelectedIndex];
+				case UserControlPropertyOptionImageData image: return "SelectedIndex=" + image.SelectedIndex;
+				case UserControlPropertyPenData pen: return "Pen=" + pen.Pen;
+				case UserControlPropertyLineTypeData lineType: return "LineType=" + lineType.LineType;
 			}
 			return "";
 		}
 
-		/// <summary>What the CAD program does with the panel's calls: it takes OK and Cancel (and reads the filter on OK).</summary>
+		/// <summary>
+		/// What the CAD program does with the panel's calls: it takes OK and Cancel (and reads the filter on OK), gives the
+		/// colour of a pen from its pen table and draws the bitmap of a line type.
+		/// </summary>
 		private static void Answer(FormMgrProperty form, bool filter, DotNetCallbackArgs args)
 		{
+			if (args is UserControlPropertyPenData.GetColorFromPenCallbackEventArgs penArgs && penArgs.Pen >= 0 && penArgs.Pen < Pens.Length)
+			{
+				penArgs.Color = Pens[penArgs.Pen];
+				penArgs.Handled = true;
+				Print("GetColorFromPen Pen=" + penArgs.Pen + " Color=" + (penArgs.Color.IsEmpty ? "none" : penArgs.Color.Name));
+			}
+			if (args is UserControlPropertyLineTypeData.GetBitmapFromLineTypeCallbackEventArgs lineTypeArgs)
+			{
+				lineTypeArgs.Bitmap = LineType(lineTypeArgs.LineType);
+				lineTypeArgs.Handled = true;
+				Print("GetBitmapFromLineType LineType=" + lineTypeArgs.LineType);
+			}
 			if (!(args is UserControlElementTreeMgrProperty.ButtonPressedEventArgs pressed))
 				return;
 			if (pressed.Button == 0 && filter)
@@ -124,6 +176,34 @@ namespace Host
 		{
 			Console.WriteLine(line);
 			Console.Out.Flush();
+		}
+
+		/// <summary>The bitmap of a line type: line type 0 is solid, each further one has longer dashes.</summary>
+		private static Bitmap LineType(int lineType)
+		{
+			var bitmap = new Bitmap(80, 9);
+			using (Graphics g = Graphics.FromImage(bitmap))
+			using (var pen = new Pen(Color.Black, 2))
+			{
+				if (lineType > 0)
+					pen.DashPattern = new float[] { 2 * lineType, 2 };
+				g.DrawLine(pen, 0, 4, bitmap.Width, 4);
+			}
+			return bitmap;
+		}
+
+		/// <summary>A 32x32 tile with the text's first letter on magenta (drawn transparent).</summary>
+		private static Bitmap Tile(string text)
+		{
+			var bitmap = new Bitmap(32, 32);
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				g.Clear(Color.Magenta);
+				g.FillEllipse(Brushes.SteelBlue, 2, 2, 28, 28);
+				using (var font = new Font(FontFamily.GenericSansSerif, 12f, FontStyle.Bold))
+					g.DrawString(text.Substring(0, Math.Min(1, text.Length)), font, Brushes.White, 8, 6);
+			}
+			return bitmap;
 		}
 
 		/// <summary>A 16x16 image with a letter, put into the shared image list under the name.</summary>

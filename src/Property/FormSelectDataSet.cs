@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using CutilDotNet.Translation;
 using utilUIDotNet.Forms;
-using utilUIDotNet.utilUI;
+using static utilUIDotNet.utilUI;
 using utilUIDotNet.Controls.Basic;
 
 namespace cadUIDotNet.Property

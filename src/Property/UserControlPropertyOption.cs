@@ -120,8 +120,12 @@ namespace cadUIDotNet.Property
 
         protected override void ProtectedActivateItem()
         {
-            base.ProtectedActivateItem();
-            BeginEdit(false);
+            // A click has opened the list already; taking the focus back would close it.
+            if (!editing)
+            {
+                base.ProtectedActivateItem();
+                BeginEdit(false);
+            }
         }
 
         // A click opens the list

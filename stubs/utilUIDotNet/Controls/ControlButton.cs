@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace utilUIDotNet.Controls
 {
-	public enum ButtonStyles { Normal, ToolButton, OK }
+	public enum ButtonStyles { Normal, ToolButton, OK, FlatStandard, NoneStandard }
 
 	public class ControlButton : Button
 	{

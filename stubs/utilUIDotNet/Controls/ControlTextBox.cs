@@ -16,5 +16,8 @@ namespace utilUIDotNet.Controls.Basic
 			get { return tooltipText; }
 			set { tooltipText = value ?? ""; toolTip.SetToolTip(this, tooltipText); }
 		}
+
+		/// <summary>Marks the box as a search field (the text filters what it belongs to).</summary>
+		public bool SearchField { get; set; }
 	}
 }

@@ -26,5 +26,8 @@ namespace utilUIDotNet.Forms
 				Hide();
 			}
 		}
+
+		/// <summary>Where the dialog takes its place and size from; the stand-in keeps it only.</summary>
+		public ConfigState FormState { get; set; }
 	}
 }

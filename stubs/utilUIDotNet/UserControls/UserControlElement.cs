@@ -143,7 +143,11 @@ namespace utilUIDotNet.UserControls
 		/// <summary>Makes the selected row the active one: the active row is deactivated, the selected one activated.</summary>
 		public void ActivateSelectedItem()
 		{
-			UserControlElementItemData item = selectedItem;
+			ActivateItem(selectedItem);
+		}
+
+		internal void ActivateItem(UserControlElementItemData item)
+		{
 			if (item == activeItem)
 				return;
 			UserControlElementItemData old = activeItem;
