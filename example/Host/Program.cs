@@ -32,6 +32,7 @@ namespace Host
 				case "classify": form = ClassifyPart.Create(rest); break;
 				case "property": form = PropertyPart.Create(rest); break;
 				case "objectdetail": form = ObjectDetailPart.Create(rest); break;
+				case "dataset": form = DataSetPart.Create(rest); break;
 				default: return Usage();
 			}
 			if (form != null)

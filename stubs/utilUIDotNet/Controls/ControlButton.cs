@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace utilUIDotNet.Controls
 {
-	public enum ButtonStyles { Normal, ToolButton, OK, Flat }
+	public enum ButtonStyles { Normal, ToolButton, OK, Flat, FlatStandard, NoneStandard }
 
 	public class ControlButton : Button
 	{
