@@ -28,6 +28,8 @@ namespace Host
 				case "inputassistant": form = InputAssistantPart.Create(rest); break;
 				case "storey": form = StoreyPart.Create(rest); break;
 				case "customize": form = CustomizePart.Create(rest); break;
+				case "extassembly": form = ExtAssemblyPart.Create(rest); break;
+				case "library": form = LibraryPart.Create(rest); break;
 				default: return Usage();
 			}
 			if (form != null)

@@ -7,7 +7,7 @@ using CutilDotNet.Translation;
 using utilUIDotNet.Config;
 using utilUIDotNet.Controls;
 using utilUIDotNet.Forms;
-using utilUIDotNet.utilUI;
+using static utilUIDotNet.utilUI;
 using cadUIDotNet.Manager.Assembly;
 using cadUIDotNet.Dialogs.Go;
 using System.IO;
@@ -410,6 +410,7 @@ namespace cadUIDotNet.Manager
                     // sides and stays unchanged.
                     if ((pos = pathIntersection.LastIndexOf('\\')) != pathIntersection.Length - 1)
                         pathIntersection = pathIntersection.Remove(pos + 1);
+                    dir = pathIntersection;
 
                     // If the starting directory does not exist, the chooser opens at the location
                     // in the HD_Z environment variable.

@@ -7,7 +7,7 @@ using utilUIDotNet.Controls;
 using utilUIDotNet.Controls.Basic;
 using utilUIDotNet.UserControls;
 using utilUIDotNet.UserControls.Basic;
-using utilUIDotNet.utilUI;
+using static utilUIDotNet.utilUI;
 
 namespace cadUIDotNet.Manager
 {

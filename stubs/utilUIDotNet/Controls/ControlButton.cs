@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace utilUIDotNet.Controls
 {
-	public enum ButtonStyles { Normal, ToolButton }
+	public enum ButtonStyles { Normal, ToolButton, ButtonWithImage }
 
 	public class ControlButton : Button
 	{

@@ -14,5 +14,10 @@ namespace utilUIDotNet.Controls
 		{
 			return MessageBox.Show(text, caption, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 		}
+
+		public static DialogResult ShowError(string text, string caption)
+		{
+			return MessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
 	}
 }

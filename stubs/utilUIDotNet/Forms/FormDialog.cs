@@ -26,5 +26,24 @@ namespace utilUIDotNet.Forms
 				Hide();
 			}
 		}
+
+		/// <summary>How the dialog treats its stored settings; the dialog itself reads it in LoadUIConfig and SaveUIConfig.</summary>
+		public ConfigState FormState { get; set; }
+
+		public FormDialog()
+		{
+			Load += (sender, e) => LoadUIConfig();
+			FormClosed += (sender, e) => SaveUIConfig();
+		}
+
+		/// <summary>Reads the dialog's stored settings when it loads.</summary>
+		protected virtual void LoadUIConfig()
+		{
+		}
+
+		/// <summary>Stores the dialog's settings when it closes.</summary>
+		protected virtual void SaveUIConfig()
+		{
+		}
 	}
 }
