@@ -33,6 +33,8 @@ namespace Host
 				case "property": form = PropertyPart.Create(rest); break;
 				case "objectdetail": form = ObjectDetailPart.Create(rest); break;
 				case "dataset": form = DataSetPart.Create(rest); break;
+				case "extassembly": form = ExtAssemblyPart.Create(rest); break;
+				case "library": form = LibraryPart.Create(rest); break;
 				default: return Usage();
 			}
 			if (form != null)

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace utilUIDotNet.Controls
 {
-	public enum ButtonStyles { Normal, ToolButton, OK, Flat, FlatStandard, NoneStandard }
+	public enum ButtonStyles { Normal, ToolButton, OK, Flat, FlatStandard, NoneStandard, ButtonWithImage }
 
 	public class ControlButton : Button
 	{

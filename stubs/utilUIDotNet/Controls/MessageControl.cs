@@ -19,5 +19,10 @@ namespace utilUIDotNet.Controls
 		{
 			return MessageBox.Show(text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 		}
+
+		public static DialogResult ShowError(string text, string caption)
+		{
+			return MessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
 	}
 }

@@ -1,10 +1,11 @@
-// Stand-in for the maker's dialog placement setting (the library can't be had): only the values cadUIDotNet uses.
+// Stand-in for the maker's choice of how a dialog keeps its settings (the library can't be had): the values cadUIDotNet uses.
 namespace utilUIDotNet.Forms
 {
-	/// <summary>Where a dialog takes its place and size from.</summary>
 	public enum ConfigState
 	{
-		/// <summary>Place and size follow the parent window.</summary>
+		/// <summary>The dialog restores and stores its settings.</summary>
+		USE_EXISTING,
+		/// <summary>Set by the data-set chooser; the stand-in gives it no behaviour of its own.</summary>
 		BothMatchParent
 	}
 }
