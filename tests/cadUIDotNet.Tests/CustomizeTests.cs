@@ -324,7 +324,7 @@ namespace cadUIDotNet.Tests
 		[Fact]
 		public void ExportImportAndResetPassTheFileAndRefillThePage()
 		{
-			string file = Path.Combine(Path.GetTempPath(), "customize" + Guid.NewGuid().ToString("N") + ".ehk");
+			string file = Path.Combine(Ui.FileFolder, "customize" + Guid.NewGuid().ToString("N") + ".ehk");
 			Ui.Run(() =>
 			{
 				using (var d = new Dialog())

@@ -37,8 +37,11 @@ namespace cadUIDotNet.Tests
 		{
 			Ui.Run(() => answering?.Dispose());
 			Directory.Delete(folder, true);
-			File.Delete(folder + ".wall.asm");
+			File.Delete(Beside(".wall.asm"));
 		}
+
+		/// <summary>A file of this test in the folder where tests choose files.</summary>
+		private string Beside(string suffix) => Path.Combine(Ui.FileFolder, Path.GetFileName(folder) + suffix);
 
 		/// <summary>Makes the file (and its folders) under the test folder; returns its path.</summary>
 		private string MakeFile(string name)
@@ -234,7 +237,7 @@ namespace cadUIDotNet.Tests
 			{
 				// The chosen files lie in the temp folder itself: the file chooser remembers the last folder for the next
 				// program that opens one, so it must be a folder that stays.
-				string moved = folder + ".wall.asm";
+				string moved = Beside(".wall.asm");
 				File.WriteAllText(moved, "");
 				Directory.CreateDirectory(Path.Combine(folder, "old"));
 				FormMgrExtAssembly form = Open(Row("old/wall.asm", Data.FAILED, false));
@@ -249,7 +252,7 @@ namespace cadUIDotNet.Tests
 				Assert.Equal(new[] { "Changed", data.LastModTime.ToString(), data.Path }, new[] { 1, 3, 4 }.Select(i => list.Items[0].SubItems[i].Text));
 
 				string caption = null;
-				WhenShown(ChooseFile(folder + ".missing.asm"), box =>
+				WhenShown(ChooseFile(Beside(".missing.asm")), box =>
 				{
 					caption = box.Text;
 					Press(box, "OK");

@@ -11,6 +11,13 @@ namespace cadUIDotNet.Tests
 	/// </summary>
 	public static class Ui
 	{
+		/// <summary>
+		/// The folder in which tests choose files through Mono's file dialogs: it is kept (the dialogs reopen in
+		/// the last folder used, and one that is gone stops them with a message) and holds no images (the
+		/// dialogs' thumbnail thread can lock up when one closes while it works).
+		/// </summary>
+		public static readonly string FileFolder = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "cadUIDotNet.Tests.Files")).FullName;
+
 		private static readonly System.Collections.Concurrent.BlockingCollection<Action> queue = new System.Collections.Concurrent.BlockingCollection<Action>();
 
 		static Ui()

@@ -66,6 +66,7 @@ namespace cadUIDotNet.Tests
 
 		public void Dispose()
 		{
+			Ui.Run(() => answering.ForEach(timer => timer.Dispose()));
 			server.Close();
 			resources.SetValue(null, null);
 			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(DevServerKey))
@@ -116,10 +117,13 @@ namespace cadUIDotNet.Tests
 			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
 		}
 
-		/// <summary>Clicks the button of that text in the next message box, as its user would.</summary>
-		private static void AnswerMessageBox(string button)
+		private readonly List<System.Windows.Forms.Timer> answering = new List<System.Windows.Forms.Timer>();
+
+		/// <summary>Clicks the button of that text in the next message box, as its user would (until the test ends).</summary>
+		private void AnswerMessageBox(string button)
 		{
 			var timer = new System.Windows.Forms.Timer { Interval = 50 };
+			answering.Add(timer);
 			timer.Tick += (s, e) =>
 			{
 				Button yes = Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<Button>()).FirstOrDefault(b => b.Text == button);
