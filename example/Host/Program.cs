@@ -44,7 +44,7 @@ namespace Host
 
 		private static int Usage()
 		{
-			Console.Error.WriteLine("usage: Host.exe <part> [arguments]; parts: welcome (see README.md)");
+			Console.Error.WriteLine("usage: Host.exe <part> [arguments]; parts: welcome, inputassistant, storey, customize, layer, classify, property, objectdetail, dataset, extassembly, library (see README.md)");
 			return 2;
 		}
 
