@@ -69,22 +69,6 @@ namespace cadUIDotNet.Tests
 			}
 		}
 
-		private static void Call(Type type, Control control, string method, EventArgs args)
-		{
-			type.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { args.GetType() }, null).Invoke(control, new object[] { args });
-		}
-
-		/// <summary>A left click as the user gives it: pressed, clicked, released over the control.</summary>
-		private static void Click(Control control, int x = 5, int y = 5)
-		{
-			var args = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
-			Call(typeof(Control), control, "OnMouseDown", args);
-			Call(typeof(Control), control, "OnClick", EventArgs.Empty);
-			Call(typeof(Control), control, "OnMouseClick", args);
-			Call(typeof(Control), control, "OnMouseUp", args);
-			Ui.Pump();
-		}
-
 		private static Color Shown(Control control, int x, int y)
 		{
 			using (var shown = new Bitmap(control.Width, control.Height))
@@ -115,16 +99,16 @@ namespace cadUIDotNet.Tests
 				UserControlPropertyOptionFontData data = Fonts();
 				using (var panel = new Panel(("Schrift", data), ("Farbe", new UserControlPropertyPenData { Pen = 1 })))
 				{
-					Click(panel.Control("Schrift"));
+					Ui.Click(panel.Control("Schrift"));
 					ControlFontComboBox comboBox = panel.Control("Schrift").Controls.OfType<ControlFontComboBox>().Single();
 					Assert.True(comboBox.Visible);
 					Assert.True(comboBox.DroppedDown);
 					Assert.Equal(new[] { "DejaVu Sans", "DejaVu Serif", "Nimbus Roman" }, comboBox.Items.Cast<string>());
 					comboBox.SelectedIndex = 2;
 					if (how == "enter")
-						Call(typeof(Control), comboBox, "OnKeyDown", new KeyEventArgs(Keys.Return));
+						Ui.Call(typeof(Control), comboBox, "OnKeyDown", new KeyEventArgs(Keys.Return));
 					else if (how == "leave")
-						Click(panel.Rows["Farbe"].Control);
+						Ui.Click(panel.Rows["Farbe"].Control);
 					else
 					{
 						Thread.Sleep(utilUIDotNet.utilUI.Times.AutoCommitValue + 50);
@@ -150,7 +134,7 @@ namespace cadUIDotNet.Tests
 				using (var panel = new Panel(("Stil", data)))
 				{
 					UserControlImageListView view = panel.Control("Stil").Controls.OfType<UserControlImageListView>().Single();
-					Call(typeof(Control), view, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, view.Height * 2 + 3, 5, 0));
+					Ui.Call(typeof(Control), view, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, view.Height * 2 + 3, 5, 0));
 					Assert.Equal(2, data.SelectedIndex);
 					Assert.Equal(new[] { "Stil" }, panel.Changes);
 				}
@@ -173,8 +157,8 @@ namespace cadUIDotNet.Tests
 					Assert.Equal(Color.Red.ToArgb(), Shown(pen, pen.Width / 2, pen.Height / 2).ToArgb());
 					Assert.Equal(noPen.BackColor.ToArgb(), Shown(noPen, noPen.Width - 5, noPen.Height / 2).ToArgb());
 					Assert.Equal(Color.Green.ToArgb(), Shown(lineType, 5, lineType.Height / 2).ToArgb());
-					Click(pen);
-					Click(lineType);
+					Ui.Click(pen);
+					Ui.Click(lineType);
 					Assert.Equal(new[] { "Farbe", "Linie" }, panel.Changes);
 					Assert.Equal(Color.Blue.ToArgb(), Shown(pen, pen.Width / 2, pen.Height / 2).ToArgb());
 					Assert.Equal(Color.Orange.ToArgb(), Shown(lineType, 5, lineType.Height / 2).ToArgb());
@@ -219,7 +203,7 @@ namespace cadUIDotNet.Tests
 					if (how == "double")
 					{
 						tree.SelectedNode = tree.Nodes[0];
-						Call(typeof(Control), tree, "OnDoubleClick", EventArgs.Empty);
+						Ui.Call(typeof(Control), tree, "OnDoubleClick", EventArgs.Empty);
 					}
 					else
 					{

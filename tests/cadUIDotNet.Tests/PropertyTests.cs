@@ -64,25 +64,9 @@ namespace cadUIDotNet.Tests
 			}
 		}
 
-		private static void Call(Type type, Control control, string method, EventArgs args)
-		{
-			type.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { args.GetType() == typeof(EventArgs) ? typeof(EventArgs) : args.GetType() }, null).Invoke(control, new object[] { args });
-		}
-
-		/// <summary>A left click as the user gives it: pressed, released, clicked over the control.</summary>
-		private static void Click(Control control, int x = 5, int y = 5)
-		{
-			var args = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
-			Call(typeof(Control), control, "OnMouseDown", args);
-			Call(typeof(Control), control, "OnMouseUp", args);
-			Call(typeof(Control), control, "OnClick", EventArgs.Empty);
-			Call(typeof(Control), control, "OnMouseClick", args);
-			Ui.Pump();
-		}
-
 		private static void Key(Control control, Keys key)
 		{
-			Call(typeof(Control), control, "OnKeyDown", new KeyEventArgs(key));
+			Ui.Call(typeof(Control), control, "OnKeyDown", new KeyEventArgs(key));
 			Ui.Pump();
 		}
 
@@ -90,7 +74,7 @@ namespace cadUIDotNet.Tests
 		private static void Type(Panel panel, string path, string text)
 		{
 			UserControlElementItem control = panel.Control(path);
-			Click(control);
+			Ui.Click(control);
 			TextBox textBox = control.Controls.OfType<TextBox>().Single();
 			Assert.True(textBox.Visible);
 			textBox.Text = text;
@@ -132,7 +116,7 @@ namespace cadUIDotNet.Tests
 					if (enter)
 						Key(panel.Control("Wert").Controls.OfType<TextBox>().Single(), Keys.Return);
 					else
-						Click(RowControl(panel, "Anderer"));
+						Ui.Click(RowControl(panel, "Anderer"));
 					Assert.False(data.Editing);
 					Assert.Equal(shown, data.ValueAsString);
 					Assert.Equal(taken, data.Valid);
@@ -154,21 +138,21 @@ namespace cadUIDotNet.Tests
 				var buttonData = new UserControlPropertyButtonData { Value = "Bearbeiten" };
 				using (var panel = new Panel(("Sichtbar", switchData), ("Material", optionData), ("Aktion", buttonData)))
 				{
-					Click(panel.Control("Sichtbar"));
+					Ui.Click(panel.Control("Sichtbar"));
 					Assert.False(switchData.Value);
 
-					Click(panel.Control("Material"));
+					Ui.Click(panel.Control("Material"));
 					ComboBox comboBox = panel.Control("Material").Controls.OfType<ComboBox>().Single();
 					Assert.True(comboBox.Visible);
 					Assert.Equal(new[] { "Holz", "Beton", "Stahl" }, comboBox.Items.Cast<string>());
 					comboBox.SelectedIndex = 2;
-					Call(typeof(ComboBox), comboBox, "OnSelectionChangeCommitted", EventArgs.Empty);
+					Ui.Call(typeof(ComboBox), comboBox, "OnSelectionChangeCommitted", EventArgs.Empty);
 					Ui.Pump();
 					Assert.False(comboBox.Visible);
 					Assert.Equal(2, optionData.SelectedIndex);
 					Assert.Equal("Stahl", optionData.Text);
 
-					Click(panel.Control("Aktion"));
+					Ui.Click(panel.Control("Aktion"));
 					Assert.Equal(new[] { "Sichtbar", "Material", "Aktion" }, panel.Changes);
 				}
 			});
@@ -206,11 +190,11 @@ namespace cadUIDotNet.Tests
 				using (var panel = new Panel(("Wand", null), ("Wand/Höhe", Float(2.75, "m")), ("Wand/Dicke", Float(0.24, "m"))))
 				{
 					Assert.Null(panel.Rows["Wand/Höhe"].Control);
-					Click(RowControl(panel, "Wand"));
+					Ui.Click(RowControl(panel, "Wand"));
 					Assert.True(RowControl(panel, "Wand/Dicke").Visible);
 					Assert.True(panel.Control("Wand/Dicke").Visible);
 					Assert.True(RowControl(panel, "Wand/Dicke").Top > RowControl(panel, "Wand/Höhe").Top);
-					Click(RowControl(panel, "Wand"));
+					Ui.Click(RowControl(panel, "Wand"));
 					Assert.False(panel.Rows["Wand"].Expanded);
 					Assert.Null(panel.Rows["Wand/Höhe"].Control);
 				}
@@ -263,7 +247,7 @@ namespace cadUIDotNet.Tests
 					row.ImageCount = 2;
 					row.GetImageItem(1).ImageIndex = utilUIDotNet.utilUI.ResourceImageList.AddResource("test_property_info", Color.Magenta);
 					Ui.Pump();
-					Call(typeof(Control), row.Control, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, row.GetImageItem(1).Left + 4, row.GetImageItem(1).Top + 4, 0));
+					Ui.Call(typeof(Control), row.Control, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, row.GetImageItem(1).Left + 4, row.GetImageItem(1).Top + 4, 0));
 					var click = (UserControlElementTreeMgrPropertyItem.PropertyImageItemClickedEventArgs)panel.Calls.Single(c => c is UserControlElementTreeMgrPropertyItem.PropertyImageItemClickedEventArgs);
 					Assert.Same(row, click.ItemData);
 					Assert.Equal(1, click.Index);

@@ -48,6 +48,23 @@ namespace cadUIDotNet.Tests
 				ExceptionDispatchInfo.Capture(error).Throw();
 		}
 
+		/// <summary>Calls the protected event method (OnClick, OnMouseDown, ...) that the type declares, as Windows Forms does.</summary>
+		public static void Call(Type type, Control control, string method, EventArgs args)
+		{
+			type.GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { args.GetType() }, null).Invoke(control, new object[] { args });
+		}
+
+		/// <summary>A left click as the user gives it: pressed, clicked, released over the control.</summary>
+		public static void Click(Control control, int x = 5, int y = 5)
+		{
+			var args = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+			Call(typeof(Control), control, "OnMouseDown", args);
+			Call(typeof(Control), control, "OnClick", EventArgs.Empty);
+			Call(typeof(Control), control, "OnMouseClick", args);
+			Call(typeof(Control), control, "OnMouseUp", args);
+			Pump();
+		}
+
 		/// <summary>Lets the forms handle what is queued for them.</summary>
 		public static void Pump()
 		{
