@@ -175,7 +175,13 @@ namespace cadUIDotNet.Tests
 				Assert.True(form.IsUpdateAvailable);
 				form.Show();
 				Ui.Pump();
+				// Mono may post the Windows Forms context's calls to a thread other than this one, where nobody
+				// pumps them: with a plain context the web client's events come on pool threads, and the page hands
+				// them to this thread with Invoke, as it is written to.
+				SynchronizationContext context = SynchronizationContext.Current;
+				SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
 				Click(Named<ControlFlatButton>(form, "controlFlatButtonDownload"));
+				SynchronizationContext.SetSynchronizationContext(context);
 				form.Close();
 				AnswerMessageBox("Yes");
 				var watch = Stopwatch.StartNew();
