@@ -32,24 +32,20 @@ namespace utilUIDotNet.Controls
 
 		protected override WebResponse GetWebResponse(WebRequest request)
 		{
-			try
-			{
-				WebResponse response = base.GetWebResponse(request);
-				StatusCode = (response as HttpWebResponse)?.StatusCode ?? HttpStatusCode.OK;
-				return response;
-			}
-			catch (WebException ex)
-			{
-				StatusCode = (ex.Response as HttpWebResponse)?.StatusCode ?? 0;
-				throw;
-			}
+			return Answered(() => base.GetWebResponse(request));
 		}
 
 		protected override WebResponse GetWebResponse(WebRequest request, IAsyncResult result)
 		{
+			return Answered(() => base.GetWebResponse(request, result));
+		}
+
+		/// <summary>Keeps the status code of the answer, also of one that comes as an error.</summary>
+		private WebResponse Answered(Func<WebResponse> getResponse)
+		{
 			try
 			{
-				WebResponse response = base.GetWebResponse(request, result);
+				WebResponse response = getResponse();
 				StatusCode = (response as HttpWebResponse)?.StatusCode ?? HttpStatusCode.OK;
 				return response;
 			}
