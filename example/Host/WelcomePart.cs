@@ -7,13 +7,19 @@ namespace Host
 {
 	/// <summary>
 	/// welcome [edition=ar|me|b2c|geo|viewerar] [module=free|style|bim|pro] [install=DIR] [templates=DIR] [temp=DIR]
-	///         [projects=DIR] [group=NAME] [project=NAME] [usegroup=true] [version=1400] [language=de] [area=at] [test=true]
+	///         [projects=DIR] [group=NAME] [project=NAME] [usegroup=true] [version=1400] [language=de] [area=at] [test=true] [checkupdate=true]
 	/// </summary>
 	public static class WelcomePart
 	{
 		public static Form Create(string[] args)
 		{
 			var o = Program.Options(args);
+			if (o.Get("checkupdate", "false") == "true")
+			{
+				Console.WriteLine("CheckForUpdate value=" + FormWelcomeScreen.CheckForUpdate(o.Get("install", null), o.Get("version", "1400"),
+					o.Get("edition", "ar"), o.Get("module", "pro"), o.Get("language", "de"), o.Get("test", "false") == "true"));
+				return null;
+			}
 			var form = new FormWelcomeScreen();
 			form.SetBranche(o.Get("edition", "ar"), o.Get("module", "pro"));
 			form.InstallPathU = o.Get("install", form.InstallPathU);

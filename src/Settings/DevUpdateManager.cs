@@ -50,8 +50,10 @@ namespace cadUIDotNet.Settings {
 			try {
 				WebRequest request = WebRequest.Create(serverPath_);
 				request.Timeout = 5000; // [ms]
-				StreamReader versionReader = new StreamReader(request.GetResponse().GetResponseStream());
-				string html = versionReader.ReadToEnd();
+				string html;
+				using(StreamReader versionReader = new StreamReader(request.GetResponse().GetResponseStream())) {
+					html = versionReader.ReadToEnd();
+				}
 				if(string.IsNullOrEmpty(html)) {
 					info = "Keine gültige Serverantwort";
 					return false;

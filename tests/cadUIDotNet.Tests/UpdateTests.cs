@@ -157,6 +157,22 @@ namespace cadUIDotNet.Tests
 		}
 
 		[Fact]
+		public void TestBuildCheckAnswersEveryTime()
+		{
+			File.WriteAllText(status, "14.1 Test1 {2024-01-01}");
+			Ui.Run(() =>
+			{
+				FormWelcomeScreen form = Open(new List<string>());
+				for (int i = 0; i < 3; i++)
+				{
+					Click(Named<ControlFlatButton>(form, "controlFlatButtonUpdate"));
+					Assert.Contains("arUpdate14.1_Test2_{2024-02-01}", Named<ControlWebBrowser>(form, "browserUpdatePage").ShownText);
+				}
+				form.DisposeWelcomeScreen();
+			});
+		}
+
+		[Fact]
 		public void CheckForUpdateAnswersWithoutAForm()
 		{
 			File.WriteAllText(status, "14.1 R2 {2024-01-01}");
