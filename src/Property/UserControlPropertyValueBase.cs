@@ -28,6 +28,7 @@ namespace cadUIDotNet.Property
             this.textBoxValue.KeyDown += new KeyEventHandler(this.TextBoxValue_KeyDown);
             this.textBoxValue.Leave += new EventHandler(this.TextBoxValue_Leave);
             this.Controls.Add(this.textBoxValue);
+            this.Click += new EventHandler(this.UserControlPropertyValueBase_Click);
         }
 
         /// <summary>
@@ -118,7 +119,17 @@ namespace cadUIDotNet.Property
 
         protected override void ProtectedActivateItem()
         {
-            base.ProtectedActivateItem();
+            // A click has begun editing already; taking the focus back would end it.
+            if (!editing)
+            {
+                base.ProtectedActivateItem();
+                BeginEdit();
+            }
+        }
+
+        // A click begins editing, also on the item that is active already
+        private void UserControlPropertyValueBase_Click(object sender, EventArgs e)
+        {
             BeginEdit();
         }
 

@@ -126,6 +126,25 @@ namespace cadUIDotNet.Tests
 		}
 
 		[Fact]
+		public void TheActiveRowsValueCanBeEditedAgain()
+		{
+			Ui.Run(() =>
+			{
+				UserControlPropertyValueFloatData data = Float(2.5, "m", 0, 10);
+				using (var panel = new Panel(("Länge", data)))
+				{
+					foreach (string typed in new[] { "7,5", "8,5" })
+					{
+						Type(panel, "Länge", typed);
+						Key(panel.Control("Länge").Controls.OfType<TextBox>().Single(), Keys.Return);
+					}
+					Assert.Equal("8,5", data.ValueAsString);
+					Assert.Equal(new[] { "Länge", "Länge" }, panel.Changes);
+				}
+			});
+		}
+
+		[Fact]
 		public void ClickingTogglesTheSwitchPicksTheOptionAndPressesTheButton()
 		{
 			Ui.Run(() =>
