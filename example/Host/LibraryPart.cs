@@ -40,6 +40,8 @@ namespace Host
 			};
 
 			var tree = new UserControlElementTree { Name = "Library", Dock = DockStyle.Fill };
+			// The panel is the tree's only row, not indented, so it fits the tree without scrolling.
+			tree.DefineLevelShifting(1, 0);
 			tree.ElementCallback += (sender, a) =>
 			{
 				Print(a);

@@ -238,19 +238,19 @@ namespace cadUIDotNet.Manager
         {
             int height = e.ChangedSize.Height;
 
-            if (height >= splitContainer.ClientRectangle.Height)
+            if (height >= splitContainer.ClientRectangle.Height && controlHeight > 0)
             {
                 height = (int)(height * (splitContainer.ClientRectangle.Height / controlHeight));
             }
 
             // The controlHeight field is a double, so the ratio is not truncated by integer
             // division. Example: client height was 400 and is now 300, and the request is 350. The
-            // height becomes 350 * 0.75 = 262, and the splitter distance becomes 38.
+            // height becomes 350 * 0.75 = 262, and the splitter distance becomes 38 less the splitter width.
             controlHeight = splitContainer.ClientRectangle.Height;
 
             // The split is horizontal, so SplitterDistance is the height of the file list. The
-            // folder tree gets the bottom `height` pixels.
-            splitContainer.SplitterDistance = (splitContainer.ClientRectangle.Height - height);
+            // folder tree gets the bottom `height` pixels below the splitter, at most all of them.
+            splitContainer.SplitterDistance = Math.Max(0, splitContainer.ClientRectangle.Height - height - splitContainer.SplitterWidth);
         }
 
         protected override void Dispose(bool disposing)

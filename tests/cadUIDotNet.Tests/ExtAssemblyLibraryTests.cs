@@ -431,6 +431,36 @@ namespace cadUIDotNet.Tests
 		}
 
 		[Fact]
+		public void ExpandingOrCollapsingAFolderGivesTheTreeTheHeightItAsksForAtMostThePanel()
+		{
+			Ui.Run(() =>
+			{
+				string root = Path.Combine(folder, "lib");
+				Library library = OpenLibrary(root);
+				var asked = new List<int>();
+				library.FolderView.OnSizeChangedOnClick += (sender, e) => asked.Add(e.ChangedSize.Height);
+				SplitContainer split = Get<SplitContainer>(library.Panel, "splitContainer");
+				// More subfolders than the panel has room for.
+				int folders = split.ClientRectangle.Height / library.Tree.ItemHeight + 1;
+				for (int i = 0; i < folders; i++)
+					Directory.CreateDirectory(Path.Combine(root, "sub" + i));
+				library.Tree.Nodes[0].Collapse();
+				library.Tree.SelectedNode = library.Tree.Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == root);
+				foreach (Keys key in new[] { Keys.Right, Keys.Left, Keys.Right })
+				{
+					Invoke(library.Tree, "OnKeyDown", new KeyEventArgs(key));
+					Invoke(library.Tree, "OnKeyUp", new KeyEventArgs(key));
+					if (key == Keys.Right)
+						Assert.Equal(split.Panel1MinSize, split.SplitterDistance);
+					else
+						Assert.Equal(asked.Last(), split.Panel2.Height);
+				}
+				Assert.Equal(folders * library.Tree.ItemHeight, asked[0] - asked[1]);
+				library.Form.Close();
+			});
+		}
+
+		[Fact]
 		public void AddingOrRemovingAPathNodeAndTheScalingBoxReachTheHost()
 		{
 			Ui.Run(() =>

@@ -2,7 +2,8 @@
 // Its roots are the path nodes (AddRootNode) and the root of a folder SelectPath is asked for that no path node holds;
 // subfolders are read when a node is expanded. Choosing a folder raises SelectedFolderChanged; the context menu of a
 // folder makes it a path node (OnAddPathNode), that of a path node removes it (OnRemovePathNode). RefreshTree reads a
-// folder again and raises FolderContentChanged. Key presses in the tree are the control's KeyDown.
+// folder again and raises FolderContentChanged. Key presses in the tree are the control's KeyDown. When a click or a key
+// expands or collapses a node so that the visible nodes need another height, OnSizeChangedOnClick asks for that size.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -35,7 +36,7 @@ namespace utilUIDotNet.UserControls.Basic
 		public event FolderContentChangedEventHandler FolderContentChanged;
 		public event AddPathNodeEventHandler OnAddPathNode;
 		public event RemovePathNodeEventHandler OnRemovePathNode;
-		/// <summary>The stand-in never asks for another size.</summary>
+		/// <summary>Asks for the size the visible nodes need after a click or a key expanded or collapsed a node.</summary>
 		public event SizeChangedOnClickEventHandler OnSizeChangedOnClick;
 
 		private readonly TreeView treeView = new TreeView { Dock = DockStyle.Fill };
@@ -45,6 +46,8 @@ namespace utilUIDotNet.UserControls.Basic
 		private readonly ToolStripMenuItem menuRemove = new ToolStripMenuItem("Remove path node");
 		private TreeNode menuNode;
 		private string selectedPath;
+		// The height the visible nodes needed before a node was expanded or collapsed; -1 when none was.
+		private int heightBefore = -1;
 
 		public UserControlFolderView()
 		{
@@ -53,7 +56,15 @@ namespace utilUIDotNet.UserControls.Basic
 			menu.Items.Add(menuRemove);
 			menuAdd.Click += (sender, e) => AddPathNode(menuNode);
 			menuRemove.Click += (sender, e) => RemovePathNode(menuNode);
-			treeView.BeforeExpand += (sender, e) => LoadChildren(e.Node, false);
+			treeView.BeforeExpand += (sender, e) =>
+			{
+				KeepHeight();
+				LoadChildren(e.Node, false);
+			};
+			treeView.BeforeCollapse += (sender, e) => KeepHeight();
+			// The tree expands or collapses before it reports the press, so the size is asked for on the release.
+			treeView.MouseUp += (sender, e) => AskForSize();
+			treeView.KeyUp += (sender, e) => AskForSize();
 			treeView.AfterSelect += (sender, e) =>
 			{
 				// Only another folder than the one selected last counts (the tree selects its node again when it is made).
@@ -107,6 +118,7 @@ namespace utilUIDotNet.UserControls.Basic
 			treeView.SelectedNode = node;
 			if (expand)
 				node.Expand();
+			heightBefore = -1;
 		}
 
 		/// <summary>Reads the folder's subfolders again and raises FolderContentChanged for it.</summary>
@@ -132,6 +144,30 @@ namespace utilUIDotNet.UserControls.Basic
 			pathNodes.Remove(node);
 			node.Remove();
 			OnRemovePathNode?.Invoke(this, new RemovePathNodeEventArgs((string)node.Tag));
+		}
+
+		/// <summary>The height the visible nodes need, with the tree's border.</summary>
+		private int NeededHeight()
+		{
+			int count = 0;
+			for (TreeNode node = treeView.Nodes.Count > 0 ? treeView.Nodes[0] : null; node != null; node = node.NextVisibleNode)
+				count++;
+			return count * treeView.ItemHeight + treeView.Height - treeView.ClientSize.Height;
+		}
+
+		private void KeepHeight()
+		{
+			if (heightBefore < 0)
+				heightBefore = NeededHeight();
+		}
+
+		private void AskForSize()
+		{
+			int before = heightBefore;
+			heightBefore = -1;
+			int height = NeededHeight();
+			if (before >= 0 && height != before)
+				OnSizeChangedOnClick?.Invoke(this, new SizeChangedOnClickEventArgs(new Size(Width, height)));
 		}
 
 		private static TreeNode NewNode(string text, string path)
