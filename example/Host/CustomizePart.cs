@@ -23,6 +23,8 @@ namespace Host
 		private static readonly List<Command> commands = new List<Command>();
 		private static readonly List<KeyValuePair<string, List<Command>>> menus = new List<KeyValuePair<string, List<Command>>>();
 		private static readonly List<KeyValuePair<string, List<Command>>> toolbars = new List<KeyValuePair<string, List<Command>>>();
+		// The palette each toolbar is loaded in, -1 when it is not loaded.
+		private static readonly List<int> palettes = new List<int>();
 		private static Dictionary<int, string[]> original = new Dictionary<int, string[]>();
 		private static Dictionary<int, string[]> keys = new Dictionary<int, string[]>();
 
@@ -42,14 +44,8 @@ namespace Host
 			}
 			original = new Dictionary<int, string[]>(keys);
 			Fill(accel);
-			for (int i = 0; i < toolbars.Count; i++)
-			{
-				string kind = toolbars[i].Key.Substring(0, toolbars[i].Key.IndexOf(':'));
-				var type = kind == "own" ? ToolbarPage.ToolbarType.User : kind == "tool" ? ToolbarPage.ToolbarType.Tool : ToolbarPage.ToolbarType.System;
-				int index = toolbar.AddToolbar(i, i, Name(toolbars[i].Key), "", type, true, false);
-				FillToolbar(toolbar, index);
-			}
-			toolbar.UpdateControls();
+			palettes.AddRange(Enumerable.Range(0, toolbars.Count));
+			AddToolbars(toolbar);
 			Program.SubscribeAll(form, (name, a) => Application.ExitThread());
 			Program.SubscribeAll(accel, (name, a) => Answer(accel, a));
 			Program.SubscribeAll(toolbar, (name, a) => Answer(toolbar, a));
@@ -60,6 +56,25 @@ namespace Host
 		}
 
 		private static string Name(string key) => key.Substring(key.IndexOf(':') + 1);
+
+		private static ToolbarPage.ToolbarType Type(string key)
+		{
+			string kind = key.Substring(0, key.IndexOf(':'));
+			return kind == "own" ? ToolbarPage.ToolbarType.User : kind == "tool" ? ToolbarPage.ToolbarType.Tool : ToolbarPage.ToolbarType.System;
+		}
+
+		/// <summary>Hands every toolbar with its commands to the page; its id is its position.</summary>
+		private static void AddToolbars(ToolbarPage toolbar)
+		{
+			for (int i = 0; i < toolbars.Count; i++)
+			{
+				int index = toolbar.AddToolbar(i, palettes[i], Name(toolbars[i].Key), "", Type(toolbars[i].Key), true, false);
+				FillToolbar(toolbar, index);
+			}
+			toolbar.UpdateControls();
+		}
+
+		private static int FreePalette() => Enumerable.Range(0, palettes.Count + 1).First(p => !palettes.Contains(p));
 
 		/// <summary>The command of that name, made on first use with the keys and description given.</summary>
 		private static Command Find(string[] parts)
@@ -179,6 +194,29 @@ namespace Host
 				case ToolbarPage.ArgsID.ToolbarSelected:
 					FillToolbar(toolbar, (args.GetParamByName("Index") as DotNetCallbackArgsParamInt32).Value);
 					args.Handled = true;
+					break;
+				case ToolbarPage.ArgsID.ToolbarNew:
+					// A negative id makes UpdateToolbar add an own toolbar, loaded in the palette given.
+					string name = "Werkzeugleiste " + (toolbars.Count(t => Type(t.Key) == ToolbarPage.ToolbarType.User) + 1);
+					toolbars.Add(new KeyValuePair<string, List<Command>>("own:" + name, new List<Command>()));
+					palettes.Add(FreePalette());
+					toolbar.UpdateToolbar(-1, palettes.Last(), name, "", ToolbarPage.ToolbarType.User, true, false);
+					break;
+				case ToolbarPage.ArgsID.ToolbarChanged:
+					int id = (args.GetParamByName("Id") as DotNetCallbackArgsParamInt32).Value;
+					int index = id >= 0 ? id : palettes.IndexOf((args.GetParamByName("Palette") as DotNetCallbackArgsParamInt32).Value);
+					palettes[index] = (args.GetParamByName("IsChecked") as DotNetCallbackArgsParamBool).Value ? FreePalette() : -1;
+					if (id >= 0)
+					{
+						toolbar.UpdateToolbar(id, palettes[index], Name(toolbars[index].Key), "", Type(toolbars[index].Key), true, false);
+						toolbar.UpdateControls();
+					}
+					else
+					{
+						// A toolbar added with a negative id can't be updated: the page gets every toolbar again, each with its id.
+						toolbar.Clear();
+						AddToolbars(toolbar);
+					}
 					break;
 			}
 		}

@@ -9,7 +9,8 @@ namespace Host
 {
 	/// <summary>
 	/// storey &lt;name&gt;... [section]: the storey manager with one tree row and one table row per storey name.
-	/// With section it shows the height-section panel holding one control of the host's own.
+	/// With section it shows the height-section panel holding one control of the host's own, whose button "Zurück" returns
+	/// to the view shown before.
 	/// </summary>
 	public static class StoreyPart
 	{
@@ -36,7 +37,12 @@ namespace Host
 				form.Load += (sender, e) =>
 				{
 					form.DisplayStyle = FormMgrStorey.DisplayStyleType.Section;
-					form.ControlPanelHeightSection.Controls.Add(new Label { Text = "height section of the host", BackColor = Color.LightYellow, BorderStyle = BorderStyle.FixedSingle });
+					// The panel sizes each control in it to itself; the button under the label's text returns to the view shown before.
+					var label = new Label { Text = "height section of the host", BackColor = Color.LightYellow, BorderStyle = BorderStyle.FixedSingle };
+					var back = new Button { Text = "Zurück", Top = 2 * label.Font.Height, TextAlign = ContentAlignment.TopCenter };
+					back.Click += (s, a) => form.DisplayStyle = FormMgrStorey.DisplayStyleType.Last;
+					label.Controls.Add(back);
+					form.ControlPanelHeightSection.Controls.Add(label);
 				};
 			return form;
 		}
