@@ -207,10 +207,7 @@ namespace Host
 					int index = id >= 0 ? id : palettes.IndexOf((args.GetParamByName("Palette") as DotNetCallbackArgsParamInt32).Value);
 					palettes[index] = (args.GetParamByName("IsChecked") as DotNetCallbackArgsParamBool).Value ? FreePalette() : -1;
 					if (id >= 0)
-					{
 						toolbar.UpdateToolbar(id, palettes[index], Name(toolbars[index].Key), "", Type(toolbars[index].Key), true, false);
-						toolbar.UpdateControls();
-					}
 					else
 					{
 						// A toolbar added with a negative id can't be updated: the page gets every toolbar again, each with its id.
