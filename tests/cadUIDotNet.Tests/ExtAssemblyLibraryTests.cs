@@ -436,6 +436,7 @@ namespace cadUIDotNet.Tests
 			Ui.Run(() =>
 			{
 				string root = Path.Combine(folder, "lib");
+				Directory.CreateDirectory(root);
 				Library library = OpenLibrary(root);
 				var asked = new List<int>();
 				library.FolderView.OnSizeChangedOnClick += (sender, e) => asked.Add(e.ChangedSize.Height);
@@ -444,7 +445,14 @@ namespace cadUIDotNet.Tests
 				int folders = split.ClientRectangle.Height / library.Tree.ItemHeight + 1;
 				for (int i = 0; i < folders; i++)
 					Directory.CreateDirectory(Path.Combine(root, "sub" + i));
-				library.Tree.Nodes[0].Collapse();
+				// The first presses after the form is shown: one that opens nothing asks for nothing, one that
+				// collapses the drive root to its row asks for the two roots' rows.
+				Invoke(library.Tree, "OnKeyUp", new KeyEventArgs(Keys.ShiftKey));
+				Assert.Empty(asked);
+				library.Tree.SelectedNode = library.Tree.Nodes[0];
+				Invoke(library.Tree, "OnKeyDown", new KeyEventArgs(Keys.Left));
+				Invoke(library.Tree, "OnKeyUp", new KeyEventArgs(Keys.Left));
+				Assert.Equal(2 * library.Tree.ItemHeight + library.Tree.Height - library.Tree.ClientSize.Height, asked.Single());
 				library.Tree.SelectedNode = library.Tree.Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == root);
 				foreach (Keys key in new[] { Keys.Right, Keys.Left, Keys.Right })
 				{
@@ -455,7 +463,7 @@ namespace cadUIDotNet.Tests
 					else
 						Assert.Equal(asked.Last(), split.Panel2.Height);
 				}
-				Assert.Equal(folders * library.Tree.ItemHeight, asked[0] - asked[1]);
+				Assert.Equal(folders * library.Tree.ItemHeight, asked[1] - asked[2]);
 				library.Form.Close();
 			});
 		}

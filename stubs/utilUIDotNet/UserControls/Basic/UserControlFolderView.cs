@@ -65,6 +65,8 @@ namespace utilUIDotNet.UserControls.Basic
 			// The tree expands or collapses before it reports the press, so the size is asked for on the release.
 			treeView.MouseUp += (sender, e) => AskForSize();
 			treeView.KeyUp += (sender, e) => AskForSize();
+			// Made, the tree selects its node again and expands the folders above it; that is no press.
+			Load += (sender, e) => heightBefore = -1;
 			treeView.AfterSelect += (sender, e) =>
 			{
 				// Only another folder than the one selected last counts (the tree selects its node again when it is made).
