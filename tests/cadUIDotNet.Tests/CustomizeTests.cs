@@ -19,7 +19,8 @@ namespace cadUIDotNet.Tests
 		/// <summary>
 		/// The customize dialog as the CAD program builds it: menus Datei (Neu, Öffnen) and Bearbeiten
 		/// (Kopieren, Rückgängig, Neu again) with keys, the all-commands menu, and the toolbars Standard,
-		/// Zeichnen (tools) and Meine (own). It answers the pages' questions and records every call.
+		/// Zeichnen (tools) and Meine (own). It answers the pages' questions (the key texts only with
+		/// answerKeys) and records every call.
 		/// </summary>
 		private sealed class Dialog : IDisposable
 		{
@@ -33,7 +34,7 @@ namespace cadUIDotNet.Tests
 			private Dictionary<string, string> keys;
 			private readonly string[][] toolbars = { new[] { "Standard", "Neu", "Öffnen" }, new[] { "Zeichnen", "Linie", "Kreis" }, new[] { "Meine", "Kreis", "Neu" } };
 
-			public Dialog()
+			public Dialog(bool answerKeys = true)
 			{
 				keys = new Dictionary<string, string>(original);
 				Fill();
@@ -44,7 +45,8 @@ namespace cadUIDotNet.Tests
 					FillToolbar(i);
 				Toolbar.UpdateControls();
 				Form.FormCustomizeDotNetEvents += (s, a) => Calls.Add("Form " + a);
-				Accel.AccelChangedDotNetEvent += (s, a) => AnswerAccel(a);
+				if (answerKeys)
+					Accel.AccelChangedDotNetEvent += (s, a) => AnswerAccel(a);
 				Accel.AccelDataDotNetEvent += (s, a) => AnswerAccel(a);
 				Toolbar.ToolbarCustomizeEvent += (s, a) => AnswerToolbar(a);
 				Form.AddPage(Accel, Accel.Text);
@@ -345,13 +347,14 @@ namespace cadUIDotNet.Tests
 		}
 
 		[Theory]
-		[InlineData("Rückgängig", "Bearbeiten")]
-		[InlineData("Ausschneiden", "Alle Befehle")]
-		public void TheListShowsEveryCommandOnceAndChoosingARowSelectsItOnThePage(string command, string category)
+		[InlineData("Rückgängig", "Bearbeiten", true)]
+		[InlineData("Ausschneiden", "Alle Befehle", true)]
+		[InlineData("Rückgängig", "Bearbeiten", false)]
+		public void TheListShowsEveryCommandOnceAndChoosingARowSelectsItOnThePage(string command, string category, bool answerKeys)
 		{
 			Ui.Run(() =>
 			{
-				using (var d = new Dialog())
+				using (var d = new Dialog(answerKeys))
 				{
 					string[] rows = null;
 					Answering(list =>
@@ -361,7 +364,9 @@ namespace cadUIDotNet.Tests
 						view.Items.Cast<ListViewItem>().Single(i => i.Text == command).Selected = true;
 						list.Close();
 					}, () => d.Click(d.Accel, "controlButtonList"));
-					Assert.Equal(new[] { "Einfügen: Strg+V", "Ausschneiden: Strg+X", "Neu: Strg+N", "Öffnen: Strg+O, F3", "Kopieren: Strg+C", "Rückgängig: Strg+Z" }, rows);
+					string[] expected = { "Einfügen: Strg+V", "Ausschneiden: Strg+X", "Neu: Strg+N", "Öffnen: Strg+O, F3", "Kopieren: Strg+C", "Rückgängig: Strg+Z" };
+					// Without the host's answer to key texts the keys column stays empty.
+					Assert.Equal(answerKeys ? expected : expected.Select(r => r.Remove(r.IndexOf(':') + 2)).ToArray(), rows);
 					Assert.Equal(category, d.Get<TreeView>(d.Accel, "controlTreeViewCategories").SelectedNode.Text);
 					Assert.Equal(new[] { command }, d.CommandList.SelectedItems.Cast<ListViewItem>().Select(i => i.Text));
 				}

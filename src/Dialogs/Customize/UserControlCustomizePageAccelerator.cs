@@ -1378,9 +1378,11 @@ namespace cadUIDotNet.Dialogs.Customize
 					{
 						names = "";
 
+						// Without an AccelChangedDotNetEvent subscriber no key text is known, so
+						// the keys column stays empty, as the hotkey list does.
 						foreach (AcceleratorKey ak in acceleratorKeys)
 						{
-							if (!ak.Deleted && ak.CommandItem == ci)
+							if (!ak.Deleted && ak.CommandItem == ci && AccelChangedDotNetEvent != null)
 							{
 								if (names.Length > 0)
 								{
