@@ -773,7 +773,7 @@ namespace cadUIDotNet.Dialogs.Customize
 		{
 			ToolbarCustomEventArgs applyEventArgs =
 					new ToolbarCustomEventArgs(ArgsID.Apply);
-			ToolbarCustomizeEvent(this, applyEventArgs);
+			ToolbarCustomizeEvent?.Invoke(this, applyEventArgs);
 			if (applyEventArgs.Handled == true)
 				ParentForm.Close();
 		}
@@ -922,7 +922,7 @@ namespace cadUIDotNet.Dialogs.Customize
 							// ändere Toolbar
 							ToolbarSelectedEventArgs selectedEventArgs =
 								new ToolbarSelectedEventArgs(item.Id, item.Palette, index);
-							ToolbarCustomizeEvent(this, selectedEventArgs);
+							ToolbarCustomizeEvent?.Invoke(this, selectedEventArgs);
 
 							// nicht behandelt - beende
 							if (selectedEventArgs.Handled == false)
