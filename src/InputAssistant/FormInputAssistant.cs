@@ -1454,7 +1454,7 @@ namespace cadUIDotNet.InputAssistant
 				{
 					if (!lockedDeltaX) DeltaX = CalcXFromCircleA();
 					if (!lockedDeltaY) DeltaY = CalcYFromCircleA();
-					if (!lockedAngle && !lockedDistance) Distance = CalcDistanceFromCircleA();
+					if (!lockedDistance) Distance = CalcDistanceFromCircleA();
 				}
 			}
 		}

@@ -174,6 +174,24 @@ namespace cadUIDotNet.Tests
 		}
 
 		[Fact]
+		public void ALockedAngleTypedOnTheArcGivesItsArcLength()
+		{
+			Ui.Run(() =>
+			{
+				var calls = new List<string>();
+				FormInputAssistant form = Open(calls, new Point3DF(0, 2, 0), new Point3DF(2, 0, 0), 2);
+				UserControlProperty angle = Row(form, "angle");
+				Box(angle).Focus();
+				Type(angle, "l");
+				Box(angle).SelectAll();
+				Type(angle, Num(0.5));
+				Tab(angle);
+				Assert.Equal(1, form.Distance, 6);
+				form.Dispose();
+			});
+		}
+
+		[Fact]
 		public void AtMostTwoRowsStayLocked()
 		{
 			Ui.Run(() =>
