@@ -21,8 +21,7 @@ namespace Host
 			Program.SubscribeAll(form, (name, a) => Answer(form, name, a));
 			Point3DF at = Point(o.Get("at", "100,100"));
 			form.UpdateWindowRect((int)at.X, (int)at.Y, 0, 0);
-			// As in the CAD program the assistant is on screen while it tracks; the rows lay out their
-			// captions and lock buttons only once it is visible.
+			// As in the CAD program the assistant is on screen while it tracks.
 			form.Show();
 			form.ShowMode = (ShowMode)Enum.Parse(typeof(ShowMode), o.Get("mode", "CartesianPolar"), true);
 			form.AngleUnit = o.Get("unit", "rad");

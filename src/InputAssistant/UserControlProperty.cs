@@ -53,6 +53,8 @@ namespace cadUIDotNet.InputAssistant
 
         private bool isActive;
         private bool isLocked;
+        private bool showLocked;
+        private bool showCaption;
 
         private int imgLocked;
         private int imgUnlocked;
@@ -134,11 +136,12 @@ namespace cadUIDotNet.InputAssistant
 
         public bool ShowLocked
         {
-            get { return buttonLock.Visible; }
+            get { return showLocked; }
             set
             {
-                if(buttonLock.Visible != value)
+                if(showLocked != value)
                 {
+                    showLocked = value;
                     buttonLock.Visible = value;
                     UpdateSize();
                 }
@@ -147,11 +150,12 @@ namespace cadUIDotNet.InputAssistant
 
         public bool ShowCaption
         {
-            get { return buttonCaption.Visible; }
+            get { return showCaption; }
             set
             {
-                if (buttonCaption.Visible != value)
+                if (showCaption != value)
                 {
+                    showCaption = value;
                     buttonCaption.Visible = value;
                     UpdateSize();
                 }
@@ -338,6 +342,8 @@ namespace cadUIDotNet.InputAssistant
             propModeDataList = new List<PropertyModeData>();
             isActive = true;
             isLocked = false;
+            showLocked = true;
+            showCaption = true;
             isAngle = false;
             // Lock icons are registered at a DPI-scaled 11x11. An index of -1 is treated
             // throughout as no image.
@@ -691,7 +697,7 @@ namespace cadUIDotNet.InputAssistant
                 buttonCaption.Left = buttonIcon.Right + 1;
                 textBoxValue.Left = ShowCaption ? buttonCaption.Right : buttonCaption.Left;
                 labelUnit.Left = textBoxValue.Right;
-                buttonLock.Left = labelUnit.Visible ? labelUnit.Right : textBoxValue.Right;
+                buttonLock.Left = UnitDisplay == UnitDisplayType.OnLabel ? labelUnit.Right : textBoxValue.Right;
 
                 buttonIcon.Height = height;
                 buttonCaption.Height = height;

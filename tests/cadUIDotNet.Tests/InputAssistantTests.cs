@@ -191,6 +191,31 @@ namespace cadUIDotNet.Tests
 			});
 		}
 
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void CaptionsAndLocksSetBeforeShowingAreShownAndPlacedAsSet(bool shown)
+		{
+			Ui.Run(() =>
+			{
+				var form = new FormInputAssistant();
+				form.ShowPropertyCaptions = true;
+				form.FixedState = true;
+				form.ShowPropertyCaptions = shown;
+				form.FixedState = shown;
+				form.Show();
+				Ui.Pump();
+				UserControlProperty x = Row(form, "x");
+				Control caption = Button(x, "buttonCaption"), lockButton = Button(x, "buttonLock");
+				Assert.Equal(shown, caption.Visible);
+				Assert.Equal(shown, lockButton.Visible);
+				Assert.Equal(shown ? caption.Right : caption.Left, Box(x).Left);
+				Assert.Equal(WelcomeScreenTests.Find<Label>(x).Single().Right, lockButton.Left);
+				Assert.Equal(shown ? lockButton.Right : lockButton.Left, x.Width);
+				form.Dispose();
+			});
+		}
+
 		[Fact]
 		public void AtMostTwoRowsStayLocked()
 		{
