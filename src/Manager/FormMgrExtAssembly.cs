@@ -219,6 +219,7 @@ namespace cadUIDotNet.Manager
         /// </summary>
         private void FillControl()
         {
+            controlListView.ClearItems();
             if (listViewItems != null)
                 foreach (ControlAssemblyListViewItemData data in listViewItems)
                 {

@@ -74,6 +74,15 @@ namespace cadUIDotNet.Manager.Assembly
             EndUpdate();
         }
 
+        /// <summary>
+        /// Removes all rows, the hidden ones too.
+        /// </summary>
+        public void ClearItems()
+        {
+            allItems.Clear();
+            Items.Clear();
+        }
+
         public void SetItemToolTipText(ListViewItem item)
         {
             if (item.Tag is ControlAssemblyListViewItemData)
