@@ -443,7 +443,7 @@ namespace cadUIDotNet.Manager
                             if (item.Tag is ControlAssemblyListViewItemData)
                             {
                                 ControlAssemblyListViewItemData data = (ControlAssemblyListViewItemData)item.Tag;
-                                data.Path = data.Path.Replace(pathIntersection, dir);
+                                data.Path = dir + data.Path.Substring(pathIntersection.Length);
 
                                 // The file date is refreshed from the new path. A missing file
                                 // marks the date invalid, so UpdateItemValues keeps the item's

@@ -298,6 +298,34 @@ namespace cadUIDotNet.Tests
 		}
 
 		[Theory]
+		[InlineData("x.asm", "y\\y.asm", "x.asm", "y\\y.asm")]
+		[InlineData("a\\a\\x.asm", "a\\b\\y.asm", "a\\x.asm", "b\\y.asm")]
+		public void RowsOfRelativeNamesAreMovedFromTheirCommonFolderOrFromNoneIntoTheChosenOne(string first, string second, string firstMoved, string secondMoved)
+		{
+			string hdz = Environment.GetEnvironmentVariable("HD_Z");
+			try
+			{
+				Ui.Run(() =>
+				{
+					// The common folder of relative names is not found, so the chooser opens at HD_Z, which the user takes.
+					Environment.SetEnvironmentVariable("HD_Z", Directory.CreateDirectory(Path.Combine(folder, "new")).FullName);
+					string chosen = ProgramPath(Path.Combine(folder, "new")) + "\\";
+					FormMgrExtAssembly form = Open(new Data { Name = "a", Path = first }, new Data { Name = "b", Path = second });
+					Select(form, 0, 1);
+					WhenShown(dialog => Press(dialog, "OK"));
+					Click(form, "controlButtonChangePath");
+					Assert.Equal(new[] { chosen + firstMoved, chosen + secondMoved }, form.ListViewItems.Select(r => r.Path));
+					form.Close();
+					form.Dispose();
+				});
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("HD_Z", hdz);
+			}
+		}
+
+		[Theory]
 		[InlineData(true, true, true, Data.OK, Data.CHANGED, "WarningTextColor", false)]
 		[InlineData(true, false, true, Data.FAILED, Data.OK, "DefaultTextColor", false)]
 		[InlineData(true, false, false, Data.FAILED, Data.OK, "GrayText", false)]
