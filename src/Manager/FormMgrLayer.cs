@@ -283,7 +283,7 @@ namespace cadUIDotNet.Manager
         // Rounds to two decimals before scaling, for example 0.5082 becomes 0.51 and is stored as
         // 51.
         double d = Math.Round(this.GetSplitterDistance(), 2) * 100;
-        config.ChgInt("splitterDistance", (int)d);
+        config.ChgInt("splitterDistance", (int)Math.Round(d));
       }
       base.SaveUIConfig();
     }
