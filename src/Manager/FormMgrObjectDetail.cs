@@ -333,8 +333,7 @@ namespace cadUIDotNet.Manager
 
       name = this.globalViewDepthName + this.globalTextPart;
 
-      // After ViewDepthNameClear the stored index can point past the list; resetting it avoids an
-      // out-of-range access below.
+      // An index past the list is reset, so the access below stays in range.
       if (this.globalViewDepthIndex >= this.userControlComboBoxDarstellungsName.Items.Count)
         this.globalViewDepthIndex = -1;
 
@@ -499,6 +498,7 @@ namespace cadUIDotNet.Manager
     public void ViewDepthNameClear()
     {
       this.userControlComboBoxDarstellungsName.Items.Clear();
+      this.globalViewDepthIndex = -1;
     }
 
     #region Events

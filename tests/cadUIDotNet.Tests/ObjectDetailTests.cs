@@ -161,6 +161,26 @@ namespace cadUIDotNet.Tests
 		}
 
 		[Fact]
+		public void NamesFilledAgainAfterClearingSendTheirOwnNamesAndTheGlobalOneIsMarkedAgain()
+		{
+			Ui.Run(() =>
+			{
+				var calls = new List<string>();
+				FormMgrObjectDetail form = Open(calls, "Std", "Alpha", "Std");
+				Names(form).SelectedIndex = 1;
+				form.ViewDepthNameClear();
+				form.ViewDepthNameAdd("Beta");
+				calls.Clear();
+				Names(form).SelectedIndex = 0;
+				form.ViewDepthNameAdd("Std");
+				Names(form).SelectedIndex = 1;
+				Assert.Equal(new[] { "DepthName=Beta", "DepthName=Std" }, calls);
+				Assert.Equal(new[] { "Beta", "Std (Global)" }, Items(Names(form)));
+				Close(form);
+			});
+		}
+
+		[Fact]
 		public void TheLockSwitchesToGlobalWhichDisablesSavingDeletingAndTheListsAndBack()
 		{
 			Ui.Run(() =>
