@@ -33,10 +33,10 @@ namespace cadUIDotNet.Manager
         private UserControlMgrStoreyContextMenu mgrStoreyContextMenu;
         private bool isInitialized;
         /// <summary>
-        /// Static so the delegate handed to EnumChildWindows stays referenced while the native side
-        /// calls it.
+        /// Kept in a field so the delegate handed to EnumChildWindows stays referenced while the
+        /// native side calls it. Each form has its own, so disposing one form leaves the others'.
         /// </summary>
-        private static API.Proc.EnumChild enumProc;
+        private API.Proc.EnumChild enumProc;
         private IContainer components;
         private UserControlElementTreeMgrStorey userControlElementTreeMgrStorey;
         private UserControlElementTableMgrStorey userControlElementTableMgrStorey;

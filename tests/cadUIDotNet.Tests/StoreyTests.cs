@@ -193,12 +193,13 @@ namespace cadUIDotNet.Tests
 		}
 
 		[Fact]
-		public void TheSectionPanelSizesWhatTheHostPutsIntoIt()
+		public void TheSectionPanelSizesWhatTheHostPutsIntoItAlsoWhenAnotherStoreyFormIsDisposed()
 		{
 			Ui.Run(() =>
 			{
 				SetConfig(false, false);
 				FormMgrStorey form = Open(new List<UserControlElement.MenuCommandEventArgs>(), "EG");
+				new FormMgrStorey().Dispose();
 				form.DisplayStyle = Style.Section;
 				var hostControl = new Panel();
 				form.ControlPanelHeightSection.Controls.Add(hostControl);
