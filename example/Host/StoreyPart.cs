@@ -29,7 +29,7 @@ namespace Host
 					section = true;
 					continue;
 				}
-				form.Tree.Items.Add(new UserControlElementTreeMgrStoreyItemData { ImageCount = 4, Text = name, ImageStoreyType = type, ImageStoreyVisible = visible, ImageStoreyLocked = locked });
+				form.Tree.Items.Add(new UserControlElementTreeMgrStoreyItemData { Text = name, ImageStoreyType = type, ImageStoreyVisible = visible, ImageStoreyLocked = locked });
 				form.Table.Items.Add(new UserControlElementTableMgrStoreyItemData { Text = name, ImageStoreyType = type, ImageStoreyState = visible });
 			}
 			Program.SubscribeAll(form, (name, a) => Answer(form, a));

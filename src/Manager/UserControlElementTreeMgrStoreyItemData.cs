@@ -134,9 +134,8 @@ public class UserControlElementTreeMgrStoreyItemData : UserControlElementTreeMgr
 	public UserControlElementTreeMgrStoreyItemData()
 	{
 		base.TextCount = 1;
-		// Only three slots exist, so ImageStoreyLocked reads -1 and drops writes until ImageCount
-		// is at least four.
-		base.ImageCount = 3;
+		// Slot 3 holds the lock image, so four slots are made.
+		base.ImageCount = 4;
 	}
 
 	protected override string GetControlType()

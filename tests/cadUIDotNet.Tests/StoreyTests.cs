@@ -193,6 +193,33 @@ namespace cadUIDotNet.Tests
 		}
 
 		[Fact]
+		public void ATreeRowShowsTheLockOfItsStorey()
+		{
+			Ui.Run(() =>
+			{
+				SetConfig(true, false);
+				FormMgrStorey form = Open(new List<UserControlElement.MenuCommandEventArgs>());
+				Color lockColor = Color.FromArgb(255, 255, 0, 0);
+				using (var bitmap = new Bitmap(16, 16))
+				{
+					using (Graphics g = Graphics.FromImage(bitmap))
+						g.Clear(lockColor);
+					int locked = utilUIDotNet.utilUI.ResourceImageList.AddBitmap("test_storey_locked", bitmap, Color.Magenta, false);
+					form.Tree.Items.Add(new UserControlElementTreeMgrStoreyItemData { Text = "EG", ImageStoreyLocked = locked });
+				}
+				Ui.Pump();
+				UserControlElementItem row = Row(form.Tree, 0);
+				using (var bitmap = new Bitmap(row.Width, row.Height))
+				{
+					row.DrawToBitmap(bitmap, new Rectangle(Point.Empty, row.Size));
+					Assert.Contains(lockColor.ToArgb(), Enumerable.Range(0, row.Width).Select(x => bitmap.GetPixel(x, row.Height / 2).ToArgb()));
+				}
+				form.Close();
+				form.Dispose();
+			});
+		}
+
+		[Fact]
 		public void TheSectionPanelSizesWhatTheHostPutsIntoItAlsoWhenAnotherStoreyFormIsDisposed()
 		{
 			Ui.Run(() =>
