@@ -42,9 +42,9 @@ namespace cadUIDotNet.Property
         /// <returns></returns>
         public override int GetHashCode()
         {
-            // Only a string Tag goes into the hash, matching EqualTags, which compares only string
-            // tags. The hash changes when Name, Tip or Tag change, so a node must not be mutated
-            // while it is a key in a hashed collection.
+            // Only a string Tag goes into the hash; EqualTags compares other tags by reference. The
+            // hash changes when Name, Tip or Tag change, so a node must not be mutated while it is
+            // a key in a hashed collection.
             string sTag = string.Empty;
             if (Tag != null)
             {
@@ -93,9 +93,8 @@ namespace cadUIDotNet.Property
 
                 return string.Equals(tagStr1, tagStr2);
             }
-            // Non-string tags are never treated as equal, even when both refer to the same object.
-            // Nodes carrying them never match via Equals, so AddUnique always adds them.
-            return false;
+            // Non-string tags are equal only when both refer to the same object.
+            return ReferenceEquals(Tag, other.Tag);
         }
 
         /// <summary>

@@ -236,7 +236,7 @@ namespace cadUIDotNet.Tests
 		}
 
 		[Fact]
-		public void DataSetsSortIgnoringCaseAndAreEqualByNameTipAndTextTag()
+		public void DataSetsSortIgnoringCaseAndAreEqualByNameTipAndTextOrSameTag()
 		{
 			var items = new PropertyDataSetNodeCollection();
 			items.AddUnique(new PropertyDataSetNode { Name = "wand" });
@@ -252,6 +252,11 @@ namespace cadUIDotNet.Tests
 			Assert.True(items[0] != items[1]);
 			Assert.True(new PropertyDataSetNode { Name = "A" } == new PropertyDataSetNode { Name = "A" });
 			Assert.False(new PropertyDataSetNode() == null);
+			var cellar = new PropertyDataSetNode { Name = "Keller", Tag = new object() };
+			items.AddUnique(cellar);
+			items.AddUnique(cellar);
+			Assert.True(items.Remove(cellar));
+			Assert.DoesNotContain(cellar, items);
 		}
 
 		[Fact]
