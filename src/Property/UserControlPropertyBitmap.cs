@@ -16,6 +16,7 @@ namespace cadUIDotNet.Property
         /// </summary>
         private int imageHeight, imageWidth;
         private Image propertyImage;
+        private bool imageFromHandle;
 
         // Constructor
        public UserControlPropertyBitmap()
@@ -32,11 +33,17 @@ namespace cadUIDotNet.Property
             int imageIndex = -1;
             bool heightChanged = false;
             // Loads when the data item changed, or when a name is set but not yet resolved
-            // (ImageIndex -1). An image from a handle without a list is rebuilt on every update.
+            // (ImageIndex -1). An image from a handle without a list is rebuilt on every update,
+            // releasing the one made before; images of the list are shared and stay.
             if ((args.DataItemChanged && bitmapData.BitmapName != null) || (bitmapData.BitmapName != null && bitmapData.ImageIndex == -1) || bitmapData.IsBitmapWithoutList)
             {
                 if (bitmapData.IsBitmapWithoutList)
-                    this.propertyImage = Image.FromHbitmap(bitmapData.BitmapWithoutList);
+                {
+                    Image handleImage = Image.FromHbitmap(bitmapData.BitmapWithoutList);
+                    if (this.imageFromHandle)
+                        this.propertyImage.Dispose();
+                    this.propertyImage = handleImage;
+                }
                 else
                 {
                     if (bitmapData.ParentElement != null)
@@ -63,6 +70,7 @@ namespace cadUIDotNet.Property
                 // image in place.
                 if (this.propertyImage != null && bitmapData.TransparentColor != Color.Empty)
                     ((Bitmap)this.propertyImage).MakeTransparent(bitmapData.TransparentColor);
+                this.imageFromHandle = bitmapData.IsBitmapWithoutList;
             }
             if (args.SizeChanged || heightChanged)
             {

@@ -14,7 +14,7 @@ public class UserControlPropertyBitmapData: UserControlPropertyBaseData
 	private bool bitmapWithoutList;
 	public bool AlreadyUpdating
 	{
-		set { alreadyUpdating = !alreadyUpdating;}
+		set { alreadyUpdating = value;}
 	}
 
 	public bool IsBitmapWithoutList

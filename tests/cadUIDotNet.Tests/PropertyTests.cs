@@ -178,26 +178,45 @@ namespace cadUIDotNet.Tests
 		}
 
 		[Fact]
-		public void ABitmapItemShowsItsNamedImage()
+		public void ABitmapItemShowsItsNamedImageOrTheImageOfAHandle()
 		{
 			Ui.Run(() =>
 			{
+				IntPtr handle;
 				using (var bitmap = new Bitmap(16, 16))
 				{
 					using (Graphics g = Graphics.FromImage(bitmap))
 						g.Clear(Color.FromArgb(255, 0, 128, 0));
 					utilUIDotNet.utilUI.ResourceImageList.AddBitmap("test_property_bitmap", bitmap, Color.Magenta, false);
+					handle = bitmap.GetHbitmap();
 				}
 				var data = new UserControlPropertyBitmapData { BitmapName = "test_property_bitmap" };
-				using (var panel = new Panel(("Bild", data)))
+				var handleData = new UserControlPropertyBitmapData { BitmapWithoutList = handle };
+				using (var panel = new Panel(("Bild", data), ("Handle", handleData)))
 				{
-					UserControlElementItem control = panel.Control("Bild");
-					using (var shown = new Bitmap(control.Width, control.Height))
-					{
-						control.DrawToBitmap(shown, new Rectangle(Point.Empty, control.Size));
-						Assert.Equal(Color.FromArgb(255, 0, 128, 0).ToArgb(), shown.GetPixel(control.Width / 2, control.Height / 2).ToArgb());
-					}
+					foreach (UserControlElementItem control in new[] { panel.Control("Bild"), panel.Control("Handle") })
+						using (var shown = new Bitmap(control.Width, control.Height))
+						{
+							control.DrawToBitmap(shown, new Rectangle(Point.Empty, control.Size));
+							Assert.Equal(Color.FromArgb(255, 0, 128, 0).ToArgb(), shown.GetPixel(control.Width / 2, control.Height / 2).ToArgb());
+						}
+					// A reset index is looked up again by the name, unless the host holds updates back.
+					int index = data.ImageIndex;
+					data.AlreadyUpdating = false;
+					data.ImageIndex = -1;
+					Assert.Equal(index, data.ImageIndex);
+					data.AlreadyUpdating = true;
+					data.AlreadyUpdating = true;
+					data.ImageIndex = -1;
+					Assert.Equal(-1, data.ImageIndex);
+					// The image made from the handle is released when the next update makes it again.
+					FieldInfo image = typeof(UserControlPropertyBitmap).GetField("propertyImage", BindingFlags.Instance | BindingFlags.NonPublic);
+					var first = (Image)image.GetValue(panel.Control("Handle"));
+					handleData.Update();
+					Assert.NotSame(first, image.GetValue(panel.Control("Handle")));
+					Assert.Throws<ArgumentException>(() => first.Width);
 				}
+				API.DeleteObject(handle);
 			});
 		}
 
