@@ -66,9 +66,10 @@ namespace cadUIDotNet.Property
                     // indices 3 and 4. A negative value makes RemoveRange throw.
                     int delta=propertyOptionList.Count - value;
                     propertyOptionList.RemoveRange(propertyOptionList.Count-delta, delta);
-                    // A selection beyond the new end falls back to the first entry, not to -1.
+                    // A selection beyond the new end falls back to the first entry, or to -1 when
+                    // no entry is left.
                     if (selectedIndex >= value)
-                        selectedIndex = 0;
+                        selectedIndex = value > 0 ? 0 : -1;
                 }
             }
         }
@@ -171,9 +172,9 @@ namespace cadUIDotNet.Property
             set
             {
                 // Null is ignored. Text that is not in the list is kept with selectedIndex -1,
-                // which allows free text in an editable drop-down. Reassigning the same text does
+                // which allows free text in an editable drop-down. Assigning the text shown does
                 // not recompute the index, even if the list has changed since.
-                if (value != null && !selectedText.Equals(value))
+                if (value != null && !Text.Equals(value))
                 {
                     selectedText = value;
                     selectedIndex =propertyOptionList.IndexOf(selectedText);

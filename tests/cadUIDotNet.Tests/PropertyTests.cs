@@ -397,6 +397,8 @@ namespace cadUIDotNet.Tests
 		[InlineData("text", "C", 2, "C")]
 		[InlineData("text", "X", -1, "X")]
 		[InlineData("count", "1", 0, "A")]
+		[InlineData("count", "0", -1, "")]
+		[InlineData("again", "X", -1, "X")]
 		[InlineData("set", "7", 2, "Z")]
 		public void AnOptionKeepsIndexAndTextTogether(string change, string value, int index, string text)
 		{
@@ -410,6 +412,7 @@ namespace cadUIDotNet.Tests
 				case "index": data.SelectedIndex = int.Parse(value); break;
 				case "text": data.SelectedIndex = -1; data.Text = value; break;
 				case "count": data.OptionCount = int.Parse(value); break;
+				case "again": data.Text = value; data.SelectedIndex = 0; data.Text = value; break;
 				case "set": data.OptionCount = 2; Assert.Equal(2, data.SetOption(int.Parse(value), "Z")); data.SelectedIndex = 2; break;
 			}
 			Assert.Equal(index, data.SelectedIndex);
