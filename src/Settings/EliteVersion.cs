@@ -80,7 +80,7 @@ namespace cadUIDotNet.Settings {
 			if(version == null) {
 				return true;
 			}
-			if(!Branche.Equals(version.Branche) || !Major.Equals(version.Major) || !Release.Equals(eRelease.Test)) {
+			if(!Branche.Equals(version.Branche) || !Major.Equals(version.Major)) {
 				return false;
 			}
 			if(Minor > version.Minor) {

@@ -225,7 +225,9 @@ namespace cadUIDotNet.Tests
 		[InlineData("arUpdate14.1_Test1_{2024-01-01}", "arUpdate14.1_Test1_{2024-01-01}", false)]
 		[InlineData("meUpdate14.2_Test1_{2024-01-01}", "arUpdate14.1_Test1_{2024-01-01}", false)]
 		[InlineData("arUpdate15.0_Test1_{2024-01-01}", "arUpdate14.1_Test1_{2024-01-01}", false)]
-		[InlineData("arUpdate14.2_R1_{2024-01-01}", "arUpdate14.1_Test1_{2024-01-01}", false)]
+		[InlineData("arUpdate14.2_R1_{2024-01-01}", "arUpdate14.1_Test1_{2024-01-01}", true)]
+		[InlineData("arUpdate14.1_Beta1_{2024-01-01}", "arUpdate14.1_Test2_{2024-02-01}", true)]
+		[InlineData("arUpdate14.1_R1_{2024-01-01}", "arUpdate14.1_RC2_{2024-02-01}", true)]
 		public void IsNewerThanOrdersTestBuilds(string version, string than, bool newer)
 		{
 			Assert.Equal(newer, EliteVersionParser.parseVersion(version).IsNewerThan(EliteVersionParser.parseVersion(than)));
