@@ -650,7 +650,7 @@ namespace cadUIDotNet.Settings
       {
         // Opens only when the text differs from the current project. A project name is sent as
         // "group\name", and as "\name" when the empty group is selected.
-        if (!this.Project.Act.Equals(cmb.Text))
+        if (!string.Equals(this.Project.Act, cmb.Text))
         {
           string name = cmb.Text;
           if (cmb == this.controlComboBoxProject)

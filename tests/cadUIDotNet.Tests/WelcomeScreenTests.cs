@@ -334,5 +334,26 @@ namespace cadUIDotNet.Tests
 				Directory.Delete(dir, true);
 			}
 		}
+
+		[Fact]
+		public void AProjectIsOpenedWhenNoneWasCurrent()
+		{
+			string dir = NewFolder("G1/P1/conf/x", "G1/P2/conf/x");
+			try
+			{
+				Ui.Run(() =>
+				{
+					var calls = new List<string>();
+					FormWelcomeScreen form = Open("ar", "pro", calls, f => f.Project.Set(dir, "G1", null, true));
+					Named<ComboBox>(form, "controlComboBoxProject").SelectedItem = "P2";
+					Assert.Equal(new[] { "SetOpenProject ProjectName=G1\\P2 NewProject=False" }, calls);
+					form.DisposeWelcomeScreen();
+				});
+			}
+			finally
+			{
+				Directory.Delete(dir, true);
+			}
+		}
 	}
 }
