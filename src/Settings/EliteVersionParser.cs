@@ -14,7 +14,7 @@ namespace cadUIDotNet.Settings {
 				return null;
 			}
 			int major = 0;
-			if(!int.TryParse(match.Groups["major"].Value, out major) && major > 0) {
+			if(!int.TryParse(match.Groups["major"].Value, out major) || major <= 0) {
 				return null;
 			}
 			int minor = 0;
