@@ -962,10 +962,16 @@ namespace cadUIDotNet.Settings
       }
       else
       {
-        e.Graphics.FillRectangle(new SolidBrush(cb.BackColor), e.Bounds);
+        using (SolidBrush sb = new SolidBrush(cb.BackColor))
+        {
+          e.Graphics.FillRectangle(sb, e.Bounds);
+        }
       }
 
-      e.Graphics.DrawString(cb.Items[e.Index].ToString(), e.Font, new SolidBrush(cb.ForeColor), new Point(e.Bounds.X, e.Bounds.Y));
+      using (SolidBrush sb = new SolidBrush(cb.ForeColor))
+      {
+        e.Graphics.DrawString(cb.Items[e.Index].ToString(), e.Font, sb, new Point(e.Bounds.X, e.Bounds.Y));
+      }
     }
 
     public int GetThumbnailFromExtension(string filename, bool tile)
