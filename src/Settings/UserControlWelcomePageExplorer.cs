@@ -149,6 +149,7 @@ namespace cadUIDotNet.Settings
                             DpiScale.ScaledBitmap(iconBitmap, FormWelcomeScreen.EliteThumbSize),
                             Color.White, true);
                 }
+                iconBitmap.Dispose();
 
                 // Image.FromHbitmap makes its own GDI+ copy, so the native bitmap handle must be
                 // released here.
@@ -381,7 +382,14 @@ namespace cadUIDotNet.Settings
                     string hint = pdfFileName;
                     if (UseTiles && File.Exists(pngPath))
                     {
-                        imageThumbnail = parentForm.ImageListThumbs.AddBitmap(pngPath, new Bitmap(pngPath), Color.White, false);
+                        // An image that can't be read leaves the PDF image.
+                        try
+                        {
+                            imageThumbnail = parentForm.ImageListThumbs.AddBitmap(pngPath, new Bitmap(pngPath), Color.White, false);
+                        }
+                        catch (Exception)
+                        {
+                        }
                     }
 
                     if (File.Exists(htmPath))
