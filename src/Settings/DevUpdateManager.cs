@@ -13,6 +13,7 @@ namespace cadUIDotNet.Settings {
 			try {
 				RegistryKey rootKey = Registry.CurrentUser.OpenSubKey("Software\\EVNEDEX\\ELITECAD");
 				serverHost = (string)rootKey.GetValue("ECAD_DEVUPDATE_SERVER");
+				rootKey.Close();
 			} catch {}
 			if(String.IsNullOrEmpty(serverHost)) {
 				serverHost = Resources.URL_updateDefaultDevServer;

@@ -90,6 +90,7 @@ namespace cadUIDotNet.Settings
                     catch (Exception) { }
                 }
             }
+            rkey.Close();
         }
 
         protected override void ControlListViewCourses_DoubleClick(object sender, EventArgs e)
@@ -124,6 +125,7 @@ namespace cadUIDotNet.Settings
                 }
             }
             catch (Exception) { }
+            rkey.Close();
 
             this.UpdateExplorerContent();
             if (this.parentForm != null)
