@@ -414,21 +414,19 @@ namespace cadUIDotNet.Settings
     }
 
     /// <summary>
-    /// Usable without a form instance; it picks the test or live server by testPage. The beta
-    /// number and URLs it receives are discarded.
+    /// Usable without a form instance; it picks the test or live server by testPage. The status
+    /// and URLs it receives are discarded.
     /// </summary>
     public static bool CheckForUpdate(string usr, string version, string branche, string module, string language, bool testPage)
     {
-      Uri url;
-      Uri helpUrl;
+      Uri infoPage;
+      Uri download;
       string updateServerUrl = testPage ? Properties.Resources.URL_updateServerTest : Properties.Resources.URL_updateServer;
       ControlWebClient webClient = null;
       Branche br = BrancheFactory.GetBranche(branche, module);
-      int beta = -1;
+      int status = UserControlWelcomePageUpdate.cStatusUnknown;
 
-      bool ret = cadUIDotNet.Settings.UserControlWelcomePageUpdate.IsUpdateAvailable(usr, version, br.ToString(), language, updateServerUrl, out beta, out url, out helpUrl, webClient);
-
-      return ret;
+      return cadUIDotNet.Settings.UserControlWelcomePageUpdate.IsUpdateAvailable(usr, version, br.ToString(), language, updateServerUrl, out status, out infoPage, out download, webClient);
     }
 
     public void SetHeaderText(string text)
