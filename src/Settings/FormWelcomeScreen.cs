@@ -445,9 +445,9 @@ namespace cadUIDotNet.Settings
         // Hiding the browser also shrinks the footer and the form by the browser height.
         this.NewsBrowser.Visible = visible;
 
-        Size cps = this.controlPanelFooter.ClientSize;
-        cps.Height -= this.NewsBrowser.Height;
-        this.controlPanelFooter.ClientSize = cps;
+        Size footerSize = this.controlPanelFooter.ClientSize;
+        footerSize.Height -= this.NewsBrowser.Height;
+        this.controlPanelFooter.ClientSize = footerSize;
 
         this.Height -= this.NewsBrowser.Height;
       }
@@ -935,7 +935,7 @@ namespace cadUIDotNet.Settings
       return items.Count;
     }
 
-    private void ContorlCombobox_DrawItem(object sender, DrawItemEventArgs e)
+    private void ControlComboBox_DrawItem(object sender, DrawItemEventArgs e)
     {
       // Index is -1 when the combo draws with no item, so there is nothing to paint.
       if (e.Index < 0)
@@ -1226,7 +1226,7 @@ namespace cadUIDotNet.Settings
       controlComboBoxProject.Size = new Size(240, 24);
 
       controlComboBoxProject.TabIndex = 52;
-      controlComboBoxProject.DrawItem += new DrawItemEventHandler(ContorlCombobox_DrawItem);
+      controlComboBoxProject.DrawItem += new DrawItemEventHandler(ControlComboBox_DrawItem);
       controlComboBoxProject.SelectedIndexChanged += new EventHandler(ControlComboBoxProject_SelectedIndexChanged);
       controlFlatButtonSampleFiles.Anchor = AnchorStyles.Top | AnchorStyles.Right;
       controlFlatButtonSampleFiles.BackColor = Color.Transparent;
@@ -1285,7 +1285,7 @@ namespace cadUIDotNet.Settings
       controlComboBoxProjectGroup.Size = new Size(160, 24);
 
       controlComboBoxProjectGroup.TabIndex = 51;
-      controlComboBoxProjectGroup.DrawItem += new DrawItemEventHandler(ContorlCombobox_DrawItem);
+      controlComboBoxProjectGroup.DrawItem += new DrawItemEventHandler(ControlComboBox_DrawItem);
       controlComboBoxProjectGroup.SelectedIndexChanged += new EventHandler(ControlComboBoxProject_SelectedIndexChanged);
       controlPanelContent.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
       controlPanelContent.BorderColor = System.Drawing.Color.Transparent;
