@@ -221,7 +221,7 @@ namespace cadUIDotNet.Settings
       // keeps the unscaled size.
       if (this.controlPanelTitle.Width < w)
       {
-        double aspectRatio = (double)this.controlPanelTitle.Width / (double)w;
+        double aspectRatio = (double)this.controlPanelTitle.Width / w;
         int newHeight = (int)(h * aspectRatio + 0.5);
         if (newHeight > 0)
         {
@@ -751,7 +751,7 @@ namespace cadUIDotNet.Settings
 
     public string GetTemplateReadme()
     {
-      string fileName = TrtMsg.Get(TrtMsg.Group.CAD, 11646, "Projektvorlagen") + ".pdf"; ;
+      string fileName = TrtMsg.Get(TrtMsg.Group.CAD, 11646, "Projektvorlagen") + ".pdf";
       string fallback = "Project templates.pdf";
 
       return this.GetDocumentFromBranchPath(fileName, fallback);
