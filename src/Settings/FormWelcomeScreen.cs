@@ -301,9 +301,6 @@ namespace cadUIDotNet.Settings
 
       this.controlFlatButtonSampleFiles.Image = utilUI.DpiScale.ScaledBitmap(this.UseHDPIImages ? Properties.Resources.examples48 : Properties.Resources.examples, SquareIconSize);
       this.controlFlatButtonInnovations.Image = utilUI.DpiScale.ScaledBitmap(this.UseHDPIImages ? Properties.Resources.innovations48 : Properties.Resources.innovations, SquareIconSize);
-      // Keeps the news browser at a width:height of about 2.783:1 and shrinks the footer by the
-      // same amount. With the designer width of 694, 694 / 2.783 = 249.4 → 249, so h is 0. A
-      // scaled width of 1041 gives a height of 374.
       this.controlFlatButtonHelp.Image = utilUI.DpiScale.ScaledBitmap(this.UseHDPIImages ? Properties.Resources.help48 : Properties.Resources.help, SquareIconSize);
       this.controlFlatButtonHotline.Image = utilUI.DpiScale.ScaledBitmap(this.UseHDPIImages ? Properties.Resources.hotline48 : Properties.Resources.hotline, SquareIconSize);
 
@@ -313,6 +310,9 @@ namespace cadUIDotNet.Settings
       posProjectGroup = controlComboBoxProjectGroup.Location;
       posProjectNew = controlFlatButtonProjectNew.Location;
 
+      // Keeps the news browser at a width:height of about 2.783:1 and shrinks the footer by the
+      // same amount. With the designer width of 694, 694 / 2.783 = 249.4 → 249, so h is 0. A
+      // scaled width of 1041 gives a height of 374.
       int h = this.NewsBrowser.Height - (int)((this.NewsBrowser.Width / 2.783));
       this.NewsBrowser.Height -= h;
       this.controlPanelFooter.Height -= h;
