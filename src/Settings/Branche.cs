@@ -20,29 +20,25 @@ namespace cadUIDotNet.Settings
         public virtual String GetNewsUrl(string language, bool useTestPage)
         {
             // A null or empty language falls back to en, so AR gives base/en/ar.
-            String NewsBaseUrl = "" + (useTestPage ? Properties.Resources.URL_newsTest : Properties.Resources.URL_newsBase) + "/" + (string.IsNullOrEmpty(language) ? "en" : language) + "/" + BrancheStr;
-            return NewsBaseUrl;
+            return "" + (useTestPage ? Properties.Resources.URL_newsTest : Properties.Resources.URL_newsBase) + "/" + (string.IsNullOrEmpty(language) ? "en" : language) + "/" + BrancheStr;
         }
 
         public virtual string GetDefaultNewsPageImage(string path, string version)
         {
-            string NewsBaseImage = "file://" + path + "\\" + version + "\\cad\\glob\\dflt\\" + "welcome_screen_default.png";
-            return NewsBaseImage;
+            return "file://" + path + "\\" + version + "\\cad\\glob\\dflt\\" + "welcome_screen_default.png";
         }
 
         public virtual string GetTrainingPath(string path, string version, String language)
         {
             // Example: path C:\x, version v, language de and edition ar give
             // C:\x\v\doc\de\training\ar\, with a trailing backslash.
-            string TrainingPath = "" + path + "\\" + version + "\\doc\\" + language + "\\training\\" + BrancheStr + "\\";
-            return TrainingPath;
+            return "" + path + "\\" + version + "\\doc\\" + language + "\\training\\" + BrancheStr + "\\";
         }
 
         public virtual string GetSecondTrainingPath(string language, string area)
         {
             // Example: language de and area a give de_a\.
-            string secondTrainingPath = language + "_" + area + "\\";
-            return secondTrainingPath;
+            return language + "_" + area + "\\";
         }
 
         public virtual bool UseCustomHelp(String path, String version, ref String outHelpPath)
@@ -166,8 +162,7 @@ namespace cadUIDotNet.Settings
         public override string GetTrainingPath(string path, string version, string language)
         {
             // The B2C training folder does not include BrancheStr.
-            string trainingPath = "" + path + "\\" + version + "\\doc\\" + language + "\\gbr\\arcalc\\";
-            return trainingPath;
+            return "" + path + "\\" + version + "\\doc\\" + language + "\\gbr\\arcalc\\";
         }
     }
 
@@ -215,9 +210,7 @@ namespace cadUIDotNet.Settings
         {            
             // Unlike the base, this joins viewer with Sub's name and appends the module, e.g.
             // base/en/viewerar/free.
-            String NewsBaseUrl = "" + (useTestPage ? Properties.Resources.URL_newsTest : Properties.Resources.URL_newsBase) + "/" + (string.IsNullOrEmpty(language) ? "en" : language) + "/" + ("viewer" + Sub.ToString()) + "/" + Module ;
-
-            return NewsBaseUrl;
+            return "" + (useTestPage ? Properties.Resources.URL_newsTest : Properties.Resources.URL_newsBase) + "/" + (string.IsNullOrEmpty(language) ? "en" : language) + "/" + ("viewer" + Sub.ToString()) + "/" + Module ;
         }
 
         public override string GetDefaultNewsUrl(string language)
@@ -234,8 +227,7 @@ namespace cadUIDotNet.Settings
         public override string GetSecondTrainingPath(string language, string area)
         {
             // Language and area are ignored here, and the folder is the module name.
-            string secondTrainingPath = Module + "\\";
-            return secondTrainingPath;
+            return Module + "\\";
         }
 
         private Branche Sub { get; set; }
