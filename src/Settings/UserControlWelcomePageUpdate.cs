@@ -160,12 +160,12 @@ namespace cadUIDotNet.Settings
                 return false;
             }
 
-            DevUpdateManager dum = new DevUpdateManager(this.parentForm.EliteVersion, this.parentForm.Branche.ToString());
-            EliteVersion ev = dum.IsUpdateAvailable(curVersion, out info);
+            DevUpdateManager devUpdateManager = new DevUpdateManager(this.parentForm.EliteVersion, this.parentForm.Branche.ToString());
+            EliteVersion update = devUpdateManager.IsUpdateAvailable(curVersion, out info);
 
-            if (ev != null)
+            if (update != null)
             {  
-                download = ControlWebClient.MakeUri(ev.ExeFile, UriKind.Absolute);
+                download = ControlWebClient.MakeUri(update.ExeFile, UriKind.Absolute);
                 return true;
             }
             return false;
