@@ -373,9 +373,9 @@ namespace cadUIDotNet.Settings
                         pngPath = pathList[pathList.Count-1] + pdfFileName.Substring(pathPos, length) + ".png";
                     int imageThumbnail = UseTiles ? parentForm.ImagePdf : parentForm.IconPdf;
 
-                    string htmPath = pdfFileName.Substring(0, pointPos) + ".txt";
-                    if (!File.Exists(htmPath))
-                        htmPath = pathList[pathList.Count - 1] + pdfFileName.Substring(pathPos, length) + ".txt";
+                    string txtPath = pdfFileName.Substring(0, pointPos) + ".txt";
+                    if (!File.Exists(txtPath))
+                        txtPath = pathList[pathList.Count - 1] + pdfFileName.Substring(pathPos, length) + ".txt";
 
                     // The tooltip defaults to the full PDF path. If a matching .txt file exists
                     // its lines replace it, and a read failure falls back to the path again.
@@ -392,12 +392,12 @@ namespace cadUIDotNet.Settings
                         }
                     }
 
-                    if (File.Exists(htmPath))
+                    if (File.Exists(txtPath))
                     {
                         hint = "";
                         try
                         {
-                            using (StreamReader sr = File.OpenText(htmPath))
+                            using (StreamReader sr = File.OpenText(txtPath))
                             {
                                 string line;
                                 while ((line = sr.ReadLine()) != null)
