@@ -82,10 +82,10 @@ namespace cadUIDotNet.Settings
                             GetThumbnailAndDescriptionFromEliteFile(value, ref imagekey, out description);
                         }
 
-                        ListViewItem listViewItemCourse = new ListViewItem(fileName, imagekey);
-                        listViewItemCourse.ToolTipText = String.IsNullOrEmpty(description) ? value : value + '\n' + description;
-                        listViewItemCourse.Tag = value;
-                        this.explorerListView.Items.Add(listViewItemCourse);
+                        ListViewItem listViewItemFile = new ListViewItem(fileName, imagekey);
+                        listViewItemFile.ToolTipText = String.IsNullOrEmpty(description) ? value : value + '\n' + description;
+                        listViewItemFile.Tag = value;
+                        this.explorerListView.Items.Add(listViewItemFile);
                     }
                     catch (Exception) { }
                 }
