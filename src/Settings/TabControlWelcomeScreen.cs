@@ -94,11 +94,11 @@ namespace cadUIDotNet.Settings {
 			if(TabCount <= 0) {
 				return;
 			}
-			Rectangle g = new Rectangle(ClientRectangle.Left, GetTabRect(0).Bottom, ClientRectangle.Width - 1, ClientRectangle.Height - (GetTabRect(0).Bottom + 1));
-			e.Graphics.DrawLine(SystemPens.ControlDarkDark, g.Location, new Point(g.Right, g.Top));
+			Rectangle rect = new Rectangle(ClientRectangle.Left, GetTabRect(0).Bottom, ClientRectangle.Width - 1, ClientRectangle.Height - (GetTabRect(0).Bottom + 1));
+			e.Graphics.DrawLine(SystemPens.ControlDarkDark, rect.Location, new Point(rect.Right, rect.Top));
 			for(Int32 i = 0; i < TabCount; i++) {
-				g = GetTabRect(i);
-				this.DrawTab(e.Graphics, i, g);
+				rect = GetTabRect(i);
+				this.DrawTab(e.Graphics, i, rect);
 			}
 		}
 
