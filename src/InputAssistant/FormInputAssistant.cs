@@ -349,9 +349,9 @@ namespace cadUIDotNet.InputAssistant
 			{
 				// The callback fires only when the sign class changes, with 0 counted with the
 				// positives. Example: 1 to 2 is silent, 1 to -1 fires.
-				bool wasActive = (circleDir >= 0);
+				bool wasNonNegative = (circleDir >= 0);
 				circleDir = value;
-				if ((wasActive && circleDir < 0) || ((!wasActive) && circleDir >= 0))
+				if ((wasNonNegative && circleDir < 0) || ((!wasNonNegative) && circleDir >= 0))
 				{
 					// Drehrichtung hat sich verändert
 					if (CallbackCircleDirChanged != null)
@@ -1271,9 +1271,9 @@ namespace cadUIDotNet.InputAssistant
 			if (Radius > Epsilon)
 			{
 				// Calc new circle direction
-				double newX = GetRefXOnCircle();
-				double newY = GetRefYOnCircle();
-				double diffAngle = GetAngleDiff(newX, newY, newX + DeltaX, newY + DeltaY);
+				double refX = GetRefXOnCircle();
+				double refY = GetRefYOnCircle();
+				double diffAngle = GetAngleDiff(refX, refY, refX + DeltaX, refY + DeltaY);
 				double rad90 = Math.PI / 2;
 				double rad180 = Math.PI;
 				double rad270 = 3 * Math.PI / 2;
@@ -1534,20 +1534,20 @@ namespace cadUIDotNet.InputAssistant
 		public void EnableProperties(bool enable)
 		{
 			bool forceFirstEdit = false;
-			UserControlProperty prop = null;
+			UserControlProperty distProp = null;
 
 			if (propList.Count > PropDist)
-				prop = propList[PropDist];
+				distProp = propList[PropDist];
 
-			if (enable && OnlyDistEnabled == 1 && prop != null)
-				forceFirstEdit = prop.Active;
+			if (enable && OnlyDistEnabled == 1 && distProp != null)
+				forceFirstEdit = distProp.Active;
 
-			foreach (UserControlProperty xx in propList)
+			foreach (UserControlProperty prop in propList)
 			{
-				if (!enable || (forceFirstEdit && xx != prop))
-					xx.Editable = false;
+				if (!enable || (forceFirstEdit && prop != distProp))
+					prop.Editable = false;
 				else
-					xx.Editable = true;
+					prop.Editable = true;
 			}
 
 			if (enable || forceFirstEdit)
@@ -1661,10 +1661,10 @@ namespace cadUIDotNet.InputAssistant
 			double x = DeltaX;
 			double y = DeltaY;
 			double angle = Angle;
-			double tmp = Math.Sin(angle);
-			if (Math.Abs(tmp) < Epsilon)
+			double sin = Math.Sin(angle);
+			if (Math.Abs(sin) < Epsilon)
 				return x;
-			return y * Math.Cos(angle) / tmp;
+			return y * Math.Cos(angle) / sin;
 		}
 
 		public double CalcXFromDA()
@@ -1758,10 +1758,10 @@ namespace cadUIDotNet.InputAssistant
 			double x = DeltaX;
 			double y = DeltaY;
 			double angle = Angle;
-			double tmp = Math.Cos(angle);
-			if (Math.Abs(tmp) < Epsilon)
+			double cos = Math.Cos(angle);
+			if (Math.Abs(cos) < Epsilon)
 				return y;
-			return x * Math.Sin(angle) / tmp;
+			return x * Math.Sin(angle) / cos;
 		}
 
 		public double CalcYFromDA()
@@ -1835,10 +1835,10 @@ namespace cadUIDotNet.InputAssistant
 		{
 			double x = DeltaX;
 			double dist = Distance;
-			double tmp = Math.Cos(Angle);
-			if (Math.Abs(tmp) < Epsilon)
+			double cos = Math.Cos(Angle);
+			if (Math.Abs(cos) < Epsilon)
 				return dist;
-			return Math.Abs(x / tmp);
+			return Math.Abs(x / cos);
 		}
 
 		/// <summary>
@@ -1848,10 +1848,10 @@ namespace cadUIDotNet.InputAssistant
 		{
 			double y = DeltaY;
 			double dist = Distance;
-			double tmp = Math.Sin(Angle);
-			if (Math.Abs(tmp) < Epsilon)
+			double sin = Math.Sin(Angle);
+			if (Math.Abs(sin) < Epsilon)
 				return dist;
-			return Math.Abs(y / tmp);
+			return Math.Abs(y / sin);
 		}
 
 		public double CalcDistanceFromCircleX()
@@ -2004,13 +2004,13 @@ namespace cadUIDotNet.InputAssistant
 			// Draw rectangle
 			int top = PropertiesStartHeight - FrameSize;
 			int height = ClientHeight - 1;
-			Rectangle ret = new Rectangle(0, top, ClientWidth - 1, height - top);
-			e.Graphics.DrawRectangle(Pens.DarkGray, ret);
+			Rectangle rect = new Rectangle(0, top, ClientWidth - 1, height - top);
+			e.Graphics.DrawRectangle(Pens.DarkGray, rect);
 
 			if (FrameSize > 1)
 			{
-				ret = new Rectangle(ret.Left + FrameSize - 1, ret.Top + FrameSize - 1, ret.Width - FrameSize - 2, ret.Height - FrameSize - 2);
-				e.Graphics.DrawRectangle(Pens.DarkGray, ret);
+				rect = new Rectangle(rect.Left + FrameSize - 1, rect.Top + FrameSize - 1, rect.Width - FrameSize - 2, rect.Height - FrameSize - 2);
+				e.Graphics.DrawRectangle(Pens.DarkGray, rect);
 			}
 		}
 
