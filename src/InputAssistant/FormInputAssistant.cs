@@ -2059,10 +2059,10 @@ namespace cadUIDotNet.InputAssistant
 			if (tabMode != 0 && OnlyDistEnabled == 1)
 			{
 				OnlyDistEnabled = -1;
-				if (autoSetDist && propList.Count > 0 && propList[0].Active && propList[0].Editable)
+				if (autoSetDist && propList.Count > PropX && propList[PropX].Active && propList[PropX].Editable)
 				{
-					propList[0].RealValue = Distance;
-					sender = propList[0];
+					propList[PropX].RealValue = Distance;
+					sender = propList[PropX];
 				}
 			}
 
@@ -2074,13 +2074,13 @@ namespace cadUIDotNet.InputAssistant
 				{
 					if (ShowMode == ShowMode.Cartesian || ShowMode == ShowMode.CartesianPolar)
 					{
-						if (propList.Count > 1 && propList[1].ValueFocused)
+						if (propList.Count > PropY && propList[PropY].ValueFocused)
 						{
 							OldShowMode = ShowMode;
 							ShowMode = ShowMode.Cartesian3D;
 
-							if (propList.Count > 2)
-								propList[2].FocusValue();
+							if (propList.Count > PropZ)
+								propList[PropZ].FocusValue();
 
 							e.Handled = true;
 							return;
