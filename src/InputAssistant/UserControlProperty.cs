@@ -594,9 +594,7 @@ namespace cadUIDotNet.InputAssistant
             // swallowed too. All other keys go to the listeners first.
             if (e.KeyChar == 'l') // Locked
             {
-                EventArgs ea = new EventArgs();
-
-                buttonLock_Click(buttonLock, ea);
+                buttonLock_Click(buttonLock, new EventArgs());
 
                 e.Handled = true;
             }
