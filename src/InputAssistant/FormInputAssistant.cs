@@ -685,9 +685,9 @@ namespace cadUIDotNet.InputAssistant
 			//
 			this.InitializeComponent();
 
-			ResourceImageList igl = utilUI.ResourceImageList;
-			this.buttonOK.Image = igl.GetBitmap("ia_icons_tick_", utilUI.Colors.TransparencyImage);
-			this.buttonOptions.Image = igl.GetBitmap("ia_icons_down_", utilUI.Colors.TransparencyImage);
+			ResourceImageList imageList = utilUI.ResourceImageList;
+			this.buttonOK.Image = imageList.GetBitmap("ia_icons_tick_", utilUI.Colors.TransparencyImage);
+			this.buttonOptions.Image = imageList.GetBitmap("ia_icons_down_", utilUI.Colors.TransparencyImage);
 
 			// Init variables
 			interactive = true;
