@@ -65,7 +65,7 @@ namespace cadUIDotNet.Dialogs.Customize
 		ResourceImageList imageList;
 		int imageIndexSave;
 		int imageIndexLoad;
-		int imageListSearch;
+		int imageIndexSearch;
 
 		public class MenuItem
 		{
@@ -345,18 +345,18 @@ namespace cadUIDotNet.Dialogs.Customize
 			//Image List
 			int imageWidth = utilUI.DpiScale.ScaledValue(16);
 			int imageHeight = utilUI.DpiScale.ScaledValue(16);
-			int imageWidth1 = utilUI.DpiScale.ScaledValue(24);
-			int imageHeight1 = utilUI.DpiScale.ScaledValue(24);
+			int searchImageWidth = utilUI.DpiScale.ScaledValue(24);
+			int searchImageHeight = utilUI.DpiScale.ScaledValue(24);
 
 			imageList = utilUI.ResourceImageList;
 
 			imageIndexSave = imageList.AddResource("win16save_", imageWidth, imageHeight, utilUI.Colors.TransparencyImage);
 			imageIndexLoad = imageList.AddResource("win16open_", imageWidth, imageHeight, utilUI.Colors.TransparencyImage);
-			imageListSearch = imageList.AddResource("search_file_", imageWidth1, imageHeight1, utilUI.Colors.TransparencyImage);
+			imageIndexSearch = imageList.AddResource("search_file_", searchImageWidth, searchImageHeight, utilUI.Colors.TransparencyImage);
 
 			controlButtonSave.Image = (System.Drawing.Image)imageList[imageIndexSave];
 			controlButtonOpen.Image = (System.Drawing.Image)imageList[imageIndexLoad];
-			controlButtonList.Image = (System.Drawing.Image)imageList[imageListSearch];
+			controlButtonList.Image = (System.Drawing.Image)imageList[imageIndexSearch];
 
 			controlButtonSave.ButtonStyle = ButtonStyles.Normal;
 			controlButtonOpen.ButtonStyle = ButtonStyles.Normal;
