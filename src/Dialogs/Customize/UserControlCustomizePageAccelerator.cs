@@ -354,9 +354,9 @@ namespace cadUIDotNet.Dialogs.Customize
 			imageIndexLoad = imageList.AddResource("win16open_", imageWidth, imageHeight, utilUI.Colors.TransparencyImage);
 			imageIndexSearch = imageList.AddResource("search_file_", searchImageWidth, searchImageHeight, utilUI.Colors.TransparencyImage);
 
-			controlButtonSave.Image = (System.Drawing.Image)imageList[imageIndexSave];
-			controlButtonOpen.Image = (System.Drawing.Image)imageList[imageIndexLoad];
-			controlButtonList.Image = (System.Drawing.Image)imageList[imageIndexSearch];
+			controlButtonSave.Image = imageList[imageIndexSave];
+			controlButtonOpen.Image = imageList[imageIndexLoad];
+			controlButtonList.Image = imageList[imageIndexSearch];
 
 			controlButtonSave.ButtonStyle = ButtonStyles.Normal;
 			controlButtonOpen.ButtonStyle = ButtonStyles.Normal;

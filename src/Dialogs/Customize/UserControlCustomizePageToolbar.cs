@@ -338,9 +338,9 @@ namespace cadUIDotNet.Dialogs.Customize
 			imageIndexNew = imageList.AddResource("new_file_", width, height, Colors.TransparencyImage);
 			imageIndexSave = imageList.AddResource("win16save_", width, height, Colors.TransparencyImage);
 			imageIndexLoad = imageList.AddResource("win16open_", width, height, Colors.TransparencyImage);
-			controlButtonNew.Image = (System.Drawing.Image)(imageList[imageIndexNew]);
-			controlButtonSave.Image = (System.Drawing.Image)(imageList[imageIndexSave]);
-			controlButtonOpen.Image = (System.Drawing.Image)(imageList[imageIndexLoad]);
+			controlButtonNew.Image = imageList[imageIndexNew];
+			controlButtonSave.Image = imageList[imageIndexSave];
+			controlButtonOpen.Image = imageList[imageIndexLoad];
 			controlButtonNew.ButtonStyle = ButtonStyles.ToolButton;
 			controlButtonSave.ButtonStyle = ButtonStyles.ToolButton;
 			controlButtonOpen.ButtonStyle = ButtonStyles.ToolButton;
