@@ -491,14 +491,14 @@ namespace cadUIDotNet.Dialogs.Customize
 
 			if (!string.IsNullOrEmpty(name))
 			{
-				MenuItem item = null;
+				MenuItem parentItem = null;
 
 				if (parent > -1 && parent < menuItems.Count)
 				{
-					item = menuItems[parent];
+					parentItem = menuItems[parent];
 				}
 
-				menuItems.Add(new MenuItem(name, item, visible, showImages));
+				menuItems.Add(new MenuItem(name, parentItem, visible, showImages));
 				index = menuItems.Count-1;
 			}
 
@@ -1186,7 +1186,7 @@ namespace cadUIDotNet.Dialogs.Customize
 		{
 			if (controlListViewCommand.SelectedItems.Count == 1 && controlListViewCommand.SelectedItems[0].Tag != null && controlListViewCommand.SelectedItems[0].Tag is CommandItem)
 			{
-				bool found = true;
+				bool canAssign = true;
 				int index;
 
 				CommandItem ci = (CommandItem)controlListViewCommand.SelectedItems[0].Tag;
@@ -1198,11 +1198,11 @@ namespace cadUIDotNet.Dialogs.Customize
 					if (item.Text.Equals(controlTextBoxAccel.Text))
 					{
 						MessageControl.ShowInformation(messageAdded, "");
-						found = false;
+						canAssign = false;
 					}
 				}
 
-				if (found)
+				if (canAssign)
 				{
 					AcceleratorKey ak = null;
 
