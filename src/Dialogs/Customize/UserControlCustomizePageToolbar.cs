@@ -304,7 +304,7 @@ namespace cadUIDotNet.Dialogs.Customize
 		private ControlButton controlButtonNew;
 		private ControlButton controlButtonSave;
 		private ControlButton controlButtonOpen;
-		private GroupBox groupBoxHotkey;
+		private GroupBox groupBoxSearch;
 		private ControlButton controlButtonSearchNext;
 		private ControlTextBox userControlTextBoxSearch;
 		private ControlButton controlButtonSearchPrev;
@@ -1092,7 +1092,7 @@ namespace cadUIDotNet.Dialogs.Customize
 			this.controlButtonNew = new ControlButton();
 			this.controlButtonSave = new ControlButton();
 			this.controlButtonOpen = new ControlButton();
-			this.groupBoxHotkey = new GroupBox();
+			this.groupBoxSearch = new GroupBox();
 			this.controlButtonSearchNext = new ControlButton();
 			this.userControlTextBoxSearch = new ControlTextBox();
 			this.controlButtonSearchPrev = new ControlButton();
@@ -1104,7 +1104,7 @@ namespace cadUIDotNet.Dialogs.Customize
 			this.controlButtonOk = new ControlButton();
 			this.controlButtonCancel = new ControlButton();
 			this.panelButtons = new Panel();
-			this.groupBoxHotkey.SuspendLayout();
+			this.groupBoxSearch.SuspendLayout();
 			this.groupBoxCommands.SuspendLayout();
 			this.groupBoxToolbars.SuspendLayout();
 			this.panelButtons.SuspendLayout();
@@ -1149,17 +1149,17 @@ namespace cadUIDotNet.Dialogs.Customize
 			this.controlButtonOpen.TooltipText = "";
 			this.controlButtonOpen.Click += new EventHandler(this.controlButtonOpen_Click);
 			// 
-			// groupBoxHotkey
+			// groupBoxSearch
 			// 
-			this.groupBoxHotkey.Controls.Add(this.controlButtonSearchNext);
-			this.groupBoxHotkey.Controls.Add(this.userControlTextBoxSearch);
-			this.groupBoxHotkey.Controls.Add(this.controlButtonSearchPrev);
-			this.groupBoxHotkey.Location = new System.Drawing.Point(275, 300);
-			this.groupBoxHotkey.Name = "groupBoxHotkey";
-			this.groupBoxHotkey.Size = new System.Drawing.Size(315, 51);
-			this.groupBoxHotkey.TabIndex = 34;
-			this.groupBoxHotkey.TabStop = false;
-			this.groupBoxHotkey.Text = "CAD#2175#Suchen";
+			this.groupBoxSearch.Controls.Add(this.controlButtonSearchNext);
+			this.groupBoxSearch.Controls.Add(this.userControlTextBoxSearch);
+			this.groupBoxSearch.Controls.Add(this.controlButtonSearchPrev);
+			this.groupBoxSearch.Location = new System.Drawing.Point(275, 300);
+			this.groupBoxSearch.Name = "groupBoxSearch";
+			this.groupBoxSearch.Size = new System.Drawing.Size(315, 51);
+			this.groupBoxSearch.TabIndex = 34;
+			this.groupBoxSearch.TabStop = false;
+			this.groupBoxSearch.Text = "CAD#2175#Suchen";
 			// 
 			// controlButtonSearchNext
 			// 
@@ -1312,13 +1312,13 @@ namespace cadUIDotNet.Dialogs.Customize
 			this.Controls.Add(this.controlButtonNew);
 			this.Controls.Add(this.controlButtonSave);
 			this.Controls.Add(this.controlButtonOpen);
-			this.Controls.Add(this.groupBoxHotkey);
+			this.Controls.Add(this.groupBoxSearch);
 			this.Controls.Add(this.groupBoxCommands);
 			this.Controls.Add(this.groupBoxToolbars);
 			this.Name = "UserControlCustomizePageToolbar";
 			this.Size = new System.Drawing.Size(601, 395);
-			this.groupBoxHotkey.ResumeLayout(false);
-			this.groupBoxHotkey.PerformLayout();
+			this.groupBoxSearch.ResumeLayout(false);
+			this.groupBoxSearch.PerformLayout();
 			this.groupBoxCommands.ResumeLayout(false);
 			this.groupBoxToolbars.ResumeLayout(false);
 			this.panelButtons.ResumeLayout(false);
