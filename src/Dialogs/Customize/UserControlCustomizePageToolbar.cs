@@ -794,9 +794,9 @@ namespace cadUIDotNet.Dialogs.Customize
 		{
 			if (ToolbarCustomizeEvent != null)
 			{
-				ToolbarCustomEventArgs createEventArgs =
+				ToolbarCustomEventArgs loadEventArgs =
 						new ToolbarCustomEventArgs(ArgsID.ToolbarLoad);
-				ToolbarCustomizeEvent(this, createEventArgs);
+				ToolbarCustomizeEvent(this, loadEventArgs);
 			}
 		}
 		#endregion
