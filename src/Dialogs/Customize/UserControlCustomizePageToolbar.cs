@@ -332,8 +332,8 @@ namespace cadUIDotNet.Dialogs.Customize
 			InitializeComponent();
 
 			// 16 pixels, scaled to the current DPI.
-			int width = DpiScale.ScaledValue(0x10);
-			int height = DpiScale.ScaledValue(0x10);
+			int width = DpiScale.ScaledValue(16);
+			int height = DpiScale.ScaledValue(16);
 			imageList = utilUIDotNet.utilUI.ResourceImageList;
 			imageIndexNew = imageList.AddResource("new_file_", width, height, Colors.TransparencyImage);
 			imageIndexSave = imageList.AddResource("win16save_", width, height, Colors.TransparencyImage);
