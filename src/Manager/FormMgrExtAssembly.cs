@@ -176,7 +176,7 @@ namespace cadUIDotNet.Manager
         {
             this.Text = TrtMsg.Get(TrtMsg.Group.EXP_HOST, 9731, "Externe Referenzen verwalten");
 
-            this.groupBox1.Text = TrtMsg.Get(TrtMsg.Group.EXP_HOST, 2038, "Filter");
+            this.groupBoxFilter.Text = TrtMsg.Get(TrtMsg.Group.EXP_HOST, 2038, "Filter");
             checkBoxShowFailed.Text = TrtMsg.Get(TrtMsg.Group.EXP_HOST, 10037, "Fehlende Referenzen");
             checkBoxShowNewer.Text = TrtMsg.Get(TrtMsg.Group.EXP_HOST, 10038, "Veränderte Referenzen");
             checkBoxShowOk.Text = TrtMsg.Get(TrtMsg.Group.EXP_HOST, 10039, "Aktuelle Referenzen");
@@ -662,14 +662,14 @@ namespace cadUIDotNet.Manager
             controlButtonChangePath = new ControlButton();
             controlButtonReintegrate = new ControlButton();
             controlButtonReload = new ControlButton();
-            groupBox1 = new GroupBox();
+            groupBoxFilter = new GroupBox();
             checkBoxShowNewer = new CheckBox();
             checkBoxShowFailed = new CheckBox();
             checkBoxShowOk = new CheckBox();
             controlListView = new ControlAssemblyListView(components);
             panelButtons.SuspendLayout();
             groupBoxAction.SuspendLayout();
-            groupBox1.SuspendLayout();
+            groupBoxFilter.SuspendLayout();
             SuspendLayout();
             // 
             // cancelButton
@@ -697,7 +697,7 @@ namespace cadUIDotNet.Manager
             // panelButtons
             // 
             panelButtons.Controls.Add(groupBoxAction);
-            panelButtons.Controls.Add(groupBox1);
+            panelButtons.Controls.Add(groupBoxFilter);
             panelButtons.Controls.Add(okButton);
             panelButtons.Controls.Add(cancelButton);
             panelButtons.Dock = DockStyle.Bottom;
@@ -771,17 +771,17 @@ namespace cadUIDotNet.Manager
             controlButtonReload.UseVisualStyleBackColor = true;
             controlButtonReload.Click += controlButtonAction_Click;
             // 
-            // groupBox1
+            // groupBoxFilter
             // 
-            groupBox1.Controls.Add(checkBoxShowNewer);
-            groupBox1.Controls.Add(checkBoxShowFailed);
-            groupBox1.Controls.Add(checkBoxShowOk);
-            groupBox1.Location = new Point(12, 0);
-            groupBox1.Name = "groupBox1";
-            groupBox1.Size = new Size(192, 91);
-            groupBox1.TabIndex = 7;
-            groupBox1.TabStop = false;
-            groupBox1.Text = "Filter";
+            groupBoxFilter.Controls.Add(checkBoxShowNewer);
+            groupBoxFilter.Controls.Add(checkBoxShowFailed);
+            groupBoxFilter.Controls.Add(checkBoxShowOk);
+            groupBoxFilter.Location = new Point(12, 0);
+            groupBoxFilter.Name = "groupBoxFilter";
+            groupBoxFilter.Size = new Size(192, 91);
+            groupBoxFilter.TabIndex = 7;
+            groupBoxFilter.TabStop = false;
+            groupBoxFilter.Text = "Filter";
             // 
             // checkBoxShowNewer
             // 
@@ -855,8 +855,8 @@ namespace cadUIDotNet.Manager
             Text = "Verwalten von externen Baugruppen";
             panelButtons.ResumeLayout(false);
             groupBoxAction.ResumeLayout(false);
-            groupBox1.ResumeLayout(false);
-            groupBox1.PerformLayout();
+            groupBoxFilter.ResumeLayout(false);
+            groupBoxFilter.PerformLayout();
             ResumeLayout(false);
 
         }
@@ -871,7 +871,7 @@ namespace cadUIDotNet.Manager
         private CheckBox checkBoxShowFailed;
         private CheckBox checkBoxShowOk;
         private CheckBox checkBoxShowNewer;
-        private GroupBox groupBox1;
+        private GroupBox groupBoxFilter;
         private GroupBox groupBoxAction;
         private ControlButton controlButtonReload;
         private ControlButton controlButtonChangePath;
