@@ -101,13 +101,13 @@ namespace cadUIDotNet.Manager
             // icons shown on the items.
             ResourceImageList il = controlListView.ImageList;
             controlButtonReload.TooltipText = TrtMsg.Get(TrtMsg.Group.EXP_HOST, 10024, "Neu laden");
-            controlButtonReload.Image = (Image)il[controlListView.ImgIndexReload];
+            controlButtonReload.Image = il[controlListView.ImgIndexReload];
             controlButtonReintegrate.TooltipText = TrtMsg.Get(TrtMsg.Group.EXP_HOST, 10030, "Eingliedern");
-            controlButtonReintegrate.Image = (Image)il[controlListView.ImgIndexReintegrate];
+            controlButtonReintegrate.Image = il[controlListView.ImgIndexReintegrate];
             controlButtonChangePath.TooltipText = TrtMsg.Get(TrtMsg.Group.EXP_HOST, 10052, "Pfad ändern");
-            controlButtonChangePath.Image = (Image)il[controlListView.ImgIndexPathChange];
+            controlButtonChangePath.Image = il[controlListView.ImgIndexPathChange];
             controlButtonNoAction.TooltipText = TrtMsg.Get(TrtMsg.Group.EXP_HOST, 10029, "Keine Aktion");
-            controlButtonNoAction.Image = (Image)il[controlListView.ImgIndexNothing];
+            controlButtonNoAction.Image = il[controlListView.ImgIndexNothing];
 
             // Nothing is selected yet, so this disables all four action buttons.
             EnableActionControlButtons();
@@ -136,7 +136,7 @@ namespace cadUIDotNet.Manager
 
             foreach (ListViewItem item in controlListView.SelectedItems)
             {
-                if (item.Tag is ControlAssemblyListViewItemData && ((ControlAssemblyListViewItemData)item.Tag).State == Manager.Assembly.ControlAssemblyListViewItemData.FAILED)
+                if (item.Tag is ControlAssemblyListViewItemData && ((ControlAssemblyListViewItemData)item.Tag).State == ControlAssemblyListViewItemData.FAILED)
                 {
                     mayReload = false;
                     if (((ControlAssemblyListViewItemData)item.Tag).Loaded == false)
@@ -450,8 +450,7 @@ namespace cadUIDotNet.Manager
                                 // previous state.
                                 if (File.Exists(data.Path))
                                 {
-                                    DateTime tmpModTime = System.IO.File.GetLastWriteTime(data.Path);
-                                    data.LastModTime = tmpModTime;
+                                    data.LastModTime = System.IO.File.GetLastWriteTime(data.Path);
                                     data.LastModTimeValid = true;
                                 }
                                 else
