@@ -120,7 +120,7 @@ namespace cadUIDotNet.Manager
         /// </summary>
         private void EnableActionControlButtons()
         {
-            bool noAction = true,
+            bool maySetNoAction = true,
                     mayReload = true,
                     mayReintegrate = true,
                     mayChangePath = true;
@@ -149,7 +149,7 @@ namespace cadUIDotNet.Manager
             controlButtonReload.Enabled = mayReload;
             controlButtonReintegrate.Enabled = mayReintegrate;
             controlButtonChangePath.Enabled = mayChangePath;
-            controlButtonNoAction.Enabled = noAction;
+            controlButtonNoAction.Enabled = maySetNoAction;
         }
 
         void controlListView_UpdateAction(object sender, EventArgs e)
@@ -161,10 +161,10 @@ namespace cadUIDotNet.Manager
         /// </summary>
         void controlListView_ToolStripItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            object obj = e.ClickedItem.Tag;
+            object itemTag = e.ClickedItem.Tag;
             string tag = "";
 
-            if (obj is string) tag = (string)obj;
+            if (itemTag is string) tag = (string)itemTag;
 
             if (tag == "ChangePath")
             {
@@ -297,8 +297,8 @@ namespace cadUIDotNet.Manager
         {
             if (sender != null && controlListView.SelectedItems != null && controlListView.SelectedItems.Count > 0)
             {
-                int state = 0;
-                int img = 0;
+                int action = 0;
+                int imageIndex = 0;
 
                 if (sender == controlButtonChangePath)
                 {
@@ -308,29 +308,29 @@ namespace cadUIDotNet.Manager
 
                 if (sender == controlButtonReload)
                 {
-                    state = ControlAssemblyListViewItemData.RELOAD;
-                    img = controlListView.ImgIndexReload;
+                    action = ControlAssemblyListViewItemData.RELOAD;
+                    imageIndex = controlListView.ImgIndexReload;
                 }
                 else if (sender == controlButtonReintegrate)
                 {
-                    state = ControlAssemblyListViewItemData.REINTEGRATE;
-                    img = controlListView.ImgIndexReintegrate;
+                    action = ControlAssemblyListViewItemData.REINTEGRATE;
+                    imageIndex = controlListView.ImgIndexReintegrate;
                 }
                 else
                 {
-                    state = ControlAssemblyListViewItemData.NOTHING;
-                    img = controlListView.ImgIndexNothing;
+                    action = ControlAssemblyListViewItemData.NOTHING;
+                    imageIndex = controlListView.ImgIndexNothing;
                 }
 
                 foreach (ListViewItem item in controlListView.SelectedItems)
                 {
                     controlListView.SetItemToolTipText(item);
 
-                    if (item.ImageIndex != img)
-                        item.ImageIndex = img;
+                    if (item.ImageIndex != imageIndex)
+                        item.ImageIndex = imageIndex;
 
-                    if (item.Tag is ControlAssemblyListViewItemData && ((ControlAssemblyListViewItemData)item.Tag).Action != state)
-                        ((ControlAssemblyListViewItemData)item.Tag).Action = state;
+                    if (item.Tag is ControlAssemblyListViewItemData && ((ControlAssemblyListViewItemData)item.Tag).Action != action)
+                        ((ControlAssemblyListViewItemData)item.Tag).Action = action;
                 }
             }
         }
