@@ -938,7 +938,7 @@ namespace cadUIDotNet.Manager
       public ViewDepthChangedEventArgs(UserControlElement element, string viewdepth)
         : base(element)
       {
-        this.AddParam(new CutilDotNet.Util.DotNetCallbackArgsParamString("ViewDepth", viewdepth, (ushort)256));
+        this.AddParam(new CutilDotNet.Util.DotNetCallbackArgsParamString("ViewDepth", viewdepth, 256));
       }
     }
 
@@ -947,7 +947,7 @@ namespace cadUIDotNet.Manager
       public ViewTypeChangedEventArgs(UserControlElement element, string viewtype)
         : base(element)
       {
-        this.AddParam(new CutilDotNet.Util.DotNetCallbackArgsParamString("ViewType", viewtype, (ushort)256));
+        this.AddParam(new CutilDotNet.Util.DotNetCallbackArgsParamString("ViewType", viewtype, 256));
       }
     }
 
@@ -965,7 +965,7 @@ namespace cadUIDotNet.Manager
       public DepthNameChangedEventArgs(UserControlElement element, string depthName)
         : base(element)
       {
-        this.AddParam(new CutilDotNet.Util.DotNetCallbackArgsParamString("DepthName", depthName, (ushort)256));
+        this.AddParam(new CutilDotNet.Util.DotNetCallbackArgsParamString("DepthName", depthName, 256));
       }
     }
 
@@ -974,7 +974,7 @@ namespace cadUIDotNet.Manager
       public DepthNameSaveEventArgs(UserControlElement element, string saveName)
         : base(element)
       {
-        this.AddParam(new CutilDotNet.Util.DotNetCallbackArgsParamString("SaveName", saveName, (ushort)256));
+        this.AddParam(new CutilDotNet.Util.DotNetCallbackArgsParamString("SaveName", saveName, 256));
       }
     }
 
@@ -983,7 +983,7 @@ namespace cadUIDotNet.Manager
       public DepthNameDeleteEventArgs(UserControlElement element, string deleteName)
         : base(element)
       {
-        this.AddParam(new CutilDotNet.Util.DotNetCallbackArgsParamString("DeleteName", deleteName, (ushort)256));
+        this.AddParam(new CutilDotNet.Util.DotNetCallbackArgsParamString("DeleteName", deleteName, 256));
       }
     }
     #endregion Callback-EventArgs
