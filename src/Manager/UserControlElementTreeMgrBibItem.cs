@@ -43,8 +43,8 @@ namespace cadUIDotNet.Manager
             controlFileListView.TileSize = DpiScale.ScaledSize(controlFileListView.TileSize);
             controlFileListView.Spacing = DpiScale.ScaledSize(controlFileListView.Spacing);
 
-            controlFileListView.OnSetToolTipText += controlFileListView1_OnSetToolTipText;
-            controlFileListView.OnValidateFile += controlFileListView1_OnValidateFile;
+            controlFileListView.OnSetToolTipText += controlFileListView_OnSetToolTipText;
+            controlFileListView.OnValidateFile += controlFileListView_OnValidateFile;
             // This raises AbsScale_CheckedChanged before any item data is attached. That is why
             // the handler accepts a null ItemData and then calls back with a null element.
             AbsScale.Checked = true;
@@ -121,14 +121,14 @@ namespace cadUIDotNet.Manager
             base.OnIdle();
         }
 
-        private void controlFolderView1_SelectedFolderChanged(object sender, SelectedFolderChangedEventArgs e)
+        private void userControlFolderView_SelectedFolderChanged(object sender, SelectedFolderChangedEventArgs e)
         {
             controlFileListView.FolderName = e.Path;
             // Setting RootPath raises ValueChanged unless it is suppressed.
             ItemData.RootPath = e.Path;
         }
 
-        private void controlFolderView1_FolderContentChanged(object sender, FolderContentChangedEventArgs e)
+        private void userControlFolderView_FolderContentChanged(object sender, FolderContentChangedEventArgs e)
         {
             // Only a change to the folder being shown triggers a reload.
             if (e.Path == controlFileListView.FolderName)
@@ -137,14 +137,14 @@ namespace cadUIDotNet.Manager
             }
         }
 
-        private void controlFolderView1_AddPathNode(object sender, utilUIDotNet.Controls.Basic.AddPathNodeEventArgs e)
+        private void userControlFolderView_AddPathNode(object sender, utilUIDotNet.Controls.Basic.AddPathNodeEventArgs e)
         {
             // Forwards the folder-tree event to the host, tagged with the owning element.
             AddPathNodeEventArgs args = new AddPathNodeEventArgs(ItemData.ParentElement, e.Path);
             Callback(args);
         }
 
-        private void controlFolderView1_RemovePathNode(object sender, utilUIDotNet.Controls.Basic.RemovePathNodeEventArgs e)
+        private void userControlFolderView_RemovePathNode(object sender, utilUIDotNet.Controls.Basic.RemovePathNodeEventArgs e)
         {
             RemovePathNodeEventArgs args = new RemovePathNodeEventArgs(ItemData.ParentElement, e.Path);
             Callback(args);
@@ -173,7 +173,7 @@ namespace cadUIDotNet.Manager
             }
         }
 
-        private void controlFileListView1_MouseDown(object sender, MouseEventArgs e)
+        private void controlFileListView_MouseDown(object sender, MouseEventArgs e)
         {
             // Clicks on empty space send no selection, but the press position is still recorded.
             ListViewHitTestInfo hitTest = controlFileListView.HitTest(e.Location);
@@ -191,16 +191,16 @@ namespace cadUIDotNet.Manager
             mouseDownPos = e.Location;
         }
 
-        private void controlFileListView1_MouseMove(object sender, MouseEventArgs e)
+        private void controlFileListView_MouseMove(object sender, MouseEventArgs e)
         {
         }
 
-        private void panel1_Paint(object sender, PaintEventArgs e)
+        private void panelTop_Paint(object sender, PaintEventArgs e)
         {
 
         }
 
-        private void OnKeyDown(object sender, KeyEventArgs e)
+        private void userControlFolderView_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyData == Keys.F4)
             {
@@ -208,7 +208,7 @@ namespace cadUIDotNet.Manager
             }
         }
 
-        private void controlFileListView1_OnSetToolTipText(ControlFileListView item, string file, out string text)
+        private void controlFileListView_OnSetToolTipText(ControlFileListView listView, string file, out string text)
         {
             FileToolTipEventArgs args = new FileToolTipEventArgs(ItemData.ParentElement);
             // The tooltip stays empty unless the host marks the event handled and returns
@@ -226,7 +226,7 @@ namespace cadUIDotNet.Manager
             }
         }
 
-        private void controlFileListView1_OnValidateFile(string file, out bool isValid)
+        private void controlFileListView_OnValidateFile(string file, out bool isValid)
         {
             ValidateFileEventArgs args = new ValidateFileEventArgs(ItemData.ParentElement, file);
             Callback(args);
@@ -234,7 +234,7 @@ namespace cadUIDotNet.Manager
             isValid = args.IsValid;
         }
 
-        private void controlFolderView1_OnSizeChangedOnClick(object sender, UserControlFolderView.SizeChangedOnClickEventArgs e)
+        private void userControlFolderView_OnSizeChangedOnClick(object sender, UserControlFolderView.SizeChangedOnClickEventArgs e)
         {
             int height = e.ChangedSize.Height;
 
@@ -296,8 +296,8 @@ namespace cadUIDotNet.Manager
             this.controlFileListView.ThumbNailSize = 80;
             this.controlFileListView.TileSize = new System.Drawing.Size(80, 80);
             this.controlFileListView.UseCompatibleStateImageBehavior = false;
-            this.controlFileListView.MouseDown += new System.Windows.Forms.MouseEventHandler(this.controlFileListView1_MouseDown);
-            this.controlFileListView.MouseMove += new System.Windows.Forms.MouseEventHandler(this.controlFileListView1_MouseMove);
+            this.controlFileListView.MouseDown += new System.Windows.Forms.MouseEventHandler(this.controlFileListView_MouseDown);
+            this.controlFileListView.MouseMove += new System.Windows.Forms.MouseEventHandler(this.controlFileListView_MouseMove);
             // 
             // splitContainer
             // 
@@ -331,12 +331,12 @@ namespace cadUIDotNet.Manager
             this.userControlFolderView.Size = new System.Drawing.Size(302, 230);
             this.userControlFolderView.Sorted = true;
             this.userControlFolderView.TabIndex = 0;
-            this.userControlFolderView.SelectedFolderChanged += new utilUIDotNet.UserControls.Basic.UserControlFolderView.SelectedFolderChangedEventHandler(this.controlFolderView1_SelectedFolderChanged);
-            this.userControlFolderView.FolderContentChanged += new utilUIDotNet.UserControls.Basic.UserControlFolderView.FolderContentChangedEventHandler(this.controlFolderView1_FolderContentChanged);
-            this.userControlFolderView.OnAddPathNode += new utilUIDotNet.UserControls.Basic.UserControlFolderView.AddPathNodeEventHandler(this.controlFolderView1_AddPathNode);
-            this.userControlFolderView.OnRemovePathNode += new utilUIDotNet.UserControls.Basic.UserControlFolderView.RemovePathNodeEventHandler(this.controlFolderView1_RemovePathNode);
-            this.userControlFolderView.OnSizeChangedOnClick += new utilUIDotNet.UserControls.Basic.UserControlFolderView.SizeChangedOnClickEventHandler(this.controlFolderView1_OnSizeChangedOnClick);
-            this.userControlFolderView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnKeyDown);
+            this.userControlFolderView.SelectedFolderChanged += new utilUIDotNet.UserControls.Basic.UserControlFolderView.SelectedFolderChangedEventHandler(this.userControlFolderView_SelectedFolderChanged);
+            this.userControlFolderView.FolderContentChanged += new utilUIDotNet.UserControls.Basic.UserControlFolderView.FolderContentChangedEventHandler(this.userControlFolderView_FolderContentChanged);
+            this.userControlFolderView.OnAddPathNode += new utilUIDotNet.UserControls.Basic.UserControlFolderView.AddPathNodeEventHandler(this.userControlFolderView_AddPathNode);
+            this.userControlFolderView.OnRemovePathNode += new utilUIDotNet.UserControls.Basic.UserControlFolderView.RemovePathNodeEventHandler(this.userControlFolderView_RemovePathNode);
+            this.userControlFolderView.OnSizeChangedOnClick += new utilUIDotNet.UserControls.Basic.UserControlFolderView.SizeChangedOnClickEventHandler(this.userControlFolderView_OnSizeChangedOnClick);
+            this.userControlFolderView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.userControlFolderView_KeyDown);
             // 
             // panelTop
             // 
@@ -347,7 +347,7 @@ namespace cadUIDotNet.Manager
             this.panelTop.Name = "panelTop";
             this.panelTop.Size = new System.Drawing.Size(302, 28);
             this.panelTop.TabIndex = 2;
-            this.panelTop.Paint += new System.Windows.Forms.PaintEventHandler(this.panel1_Paint);
+            this.panelTop.Paint += new System.Windows.Forms.PaintEventHandler(this.panelTop_Paint);
             // 
             // LRU
             // 
