@@ -48,35 +48,34 @@ namespace cadUIDotNet.Manager
 
         /// <summary>
         /// Tags are assigned after InitializeComponent. This overwrites the designer's
-        /// "Add"/"Delete" string tags on several items with ushort command ids. These ids must
-        /// equal the constants in MgrStoreyContextMenuCommand (1001–1024) and
-        /// MgrStoreyContextMenuItemCommand (1101–1111).
+        /// "Add"/"Delete" string tags on several items with ushort command ids, the constants of
+        /// MgrStoreyContextMenuCommand (1001–1024) and MgrStoreyContextMenuItemCommand (1101–1111).
         /// </summary>
         public UserControlMgrStoreyContextMenu()
         {
             InitializeComponent();
-            toolStripMenuItemSetAllVisible.Tag = (ushort)1001;
-            toolStripMenuItemSetAllInvisible.Tag = (ushort)1002;
-            toolStripMenuItemInvertVisible.Tag = (ushort)1003;
-            toolStripMenuItemSaveAll.Tag = (ushort)1004;
-            toolStripMenuItemLoadAll.Tag = (ushort)1005;
-            toolStripMenuItemReloadAll.Tag = (ushort)1006;
-            toolStripMenuItemDisplayMenu.Tag = (ushort)1020;
-            toolStripMenuItemTreeView.Tag = (ushort)1021;
-            toolStripMenuItemShowText.Tag = (ushort)1022;
-            toolStripMenuItemChangeCol.Tag = (ushort)1023;
-            toolStripMenuItemHideGrid.Tag = (ushort)1024;
-            toolStripMenuItemForItemsName.Tag = (ushort)1101;
-            toolStripMenuItemForItemsVisible.Tag = (ushort)1102;
-            toolStripMenuItemForItemsInvisible.Tag = (ushort)1103;
-            toolStripMenuItemForItemsVisibleOnly.Tag = (ushort)1104;
-            toolStripMenuItemForItemsVisibleBlding.Tag = (ushort)1105;
-            toolStripMenuItemForItemsLock.Tag = (ushort)1106;
-            toolStripMenuItemForItemsUnlock.Tag = (ushort)1107;
-            toolStripMenuItemForItemsSave.Tag = (ushort)1108;
-            toolStripMenuItemForItemsLoad.Tag = (ushort)1109;
-            toolStripMenuItemForItemsReload.Tag = (ushort)1110;
-            toolStripMenuItemForItemsUnload.Tag = (ushort)1111;
+            toolStripMenuItemSetAllVisible.Tag = MgrStoreyContextMenuCommand.Visible;
+            toolStripMenuItemSetAllInvisible.Tag = MgrStoreyContextMenuCommand.Invisible;
+            toolStripMenuItemInvertVisible.Tag = MgrStoreyContextMenuCommand.Invert;
+            toolStripMenuItemSaveAll.Tag = MgrStoreyContextMenuCommand.SaveAll;
+            toolStripMenuItemLoadAll.Tag = MgrStoreyContextMenuCommand.LoadAll;
+            toolStripMenuItemReloadAll.Tag = MgrStoreyContextMenuCommand.ReloadAll;
+            toolStripMenuItemDisplayMenu.Tag = MgrStoreyContextMenuCommand.DisplayMenu;
+            toolStripMenuItemTreeView.Tag = MgrStoreyContextMenuCommand.TreeView;
+            toolStripMenuItemShowText.Tag = MgrStoreyContextMenuCommand.ShowText;
+            toolStripMenuItemChangeCol.Tag = MgrStoreyContextMenuCommand.ChangeCol;
+            toolStripMenuItemHideGrid.Tag = MgrStoreyContextMenuCommand.HideGrid;
+            toolStripMenuItemForItemsName.Tag = MgrStoreyContextMenuItemCommand.Name;
+            toolStripMenuItemForItemsVisible.Tag = MgrStoreyContextMenuItemCommand.Visible;
+            toolStripMenuItemForItemsInvisible.Tag = MgrStoreyContextMenuItemCommand.Invisible;
+            toolStripMenuItemForItemsVisibleOnly.Tag = MgrStoreyContextMenuItemCommand.VisibleOnly;
+            toolStripMenuItemForItemsVisibleBlding.Tag = MgrStoreyContextMenuItemCommand.VisibleBlding;
+            toolStripMenuItemForItemsLock.Tag = MgrStoreyContextMenuItemCommand.Lock;
+            toolStripMenuItemForItemsUnlock.Tag = MgrStoreyContextMenuItemCommand.Unlock;
+            toolStripMenuItemForItemsSave.Tag = MgrStoreyContextMenuItemCommand.Save;
+            toolStripMenuItemForItemsLoad.Tag = MgrStoreyContextMenuItemCommand.Load;
+            toolStripMenuItemForItemsReload.Tag = MgrStoreyContextMenuItemCommand.Reload;
+            toolStripMenuItemForItemsUnload.Tag = MgrStoreyContextMenuItemCommand.Unload;
         }
 
         protected override void Dispose(bool disposing)
