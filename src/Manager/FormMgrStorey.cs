@@ -192,16 +192,16 @@ namespace cadUIDotNet.Manager
         {
             using (UtConfig utConfig = new UtConfig(Name))
             {
-                bool item = false;
-                utConfig.GetBool("usingTree", ref item);
+                bool usingTree = false;
+                utConfig.GetBool("usingTree", ref usingTree);
                 // Both locals start as false, which is the value used whenever GetBool leaves them
                 // unchanged.
-                DisplayStyle = (item ? DisplayStyleType.Tree : DisplayStyleType.Table);
+                DisplayStyle = (usingTree ? DisplayStyleType.Tree : DisplayStyleType.Table);
                 if (userControlElementTableMgrStorey != null)
                 {
-                    bool item2 = false;
-                    utConfig.GetBool("showItemNames", ref item2);
-                    userControlElementTableMgrStorey.ShowItemNames = item2;
+                    bool showItemNames = false;
+                    utConfig.GetBool("showItemNames", ref showItemNames);
+                    userControlElementTableMgrStorey.ShowItemNames = showItemNames;
                 }
             }
 
