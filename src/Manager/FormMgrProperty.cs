@@ -65,7 +65,7 @@ public class FormMgrProperty : FormMgrBase
 		set
 		{
 			filterVisible = value;
-			((Control)(object)userControlDataFilter1).Visible = filterVisible;
+			userControlDataFilter1.Visible = filterVisible;
 		}
 	}
 
@@ -112,7 +112,7 @@ public class FormMgrProperty : FormMgrBase
 		userControlElementTreeMgrProperty1.LevelShifting = 0;
 		showButtons = false;
 		panelButtons.Visible = false;
-		((Control)(object)userControlDataStorage1).Visible = false;
+		userControlDataStorage1.Visible = false;
 		FilterVisible = false;
 		resetSplitterOnVisibleChange = true;
 	}
@@ -146,9 +146,9 @@ public class FormMgrProperty : FormMgrBase
 	{
 		// Splits the free width into three equal gaps. Example: width 341, two 106 px buttons:
 		// (341-212)/3 = 43, OK at 43, Cancel at 149+43 = 192.
-		int num = (base.Width - (((Control)(object)controlButtonCancel).Width + ((Control)(object)controlButtonOk).Width)) / 3;
-		((Control)(object)controlButtonOk).Left = num;
-		((Control)(object)controlButtonCancel).Left = ((Control)(object)controlButtonOk).Right + num;
+		int num = (base.Width - (controlButtonCancel.Width + controlButtonOk.Width)) / 3;
+		controlButtonOk.Left = num;
+		controlButtonCancel.Left = controlButtonOk.Right + num;
 	}
 
 	/// <summary>
@@ -189,52 +189,52 @@ public class FormMgrProperty : FormMgrBase
 		userControlDataStorage1 = new utilUIDotNet.UserControls.UserControlDataStorage();
 		panelButtons.SuspendLayout();
 		SuspendLayout();
-		((Control)(object)userControlElementTreeMgrProperty1).AllowDrop = true;
+		userControlElementTreeMgrProperty1.AllowDrop = true;
 		userControlElementTreeMgrProperty1.AutoHeight = false;
-		((ScrollableControl)(object)userControlElementTreeMgrProperty1).AutoScroll = true;
-		((ScrollableControl)(object)userControlElementTreeMgrProperty1).AutoScrollMinSize = new System.Drawing.Size(0, 5);
-		((Control)(object)userControlElementTreeMgrProperty1).AutoSize = true;
-		((Control)(object)userControlElementTreeMgrProperty1).BackColor = System.Drawing.SystemColors.Control;
-		((UserControlElement)(object)userControlElementTreeMgrProperty1).ContextMenuStripCount = 2;
-		((Control)(object)userControlElementTreeMgrProperty1).Dock = System.Windows.Forms.DockStyle.Fill;
+		userControlElementTreeMgrProperty1.AutoScroll = true;
+		userControlElementTreeMgrProperty1.AutoScrollMinSize = new System.Drawing.Size(0, 5);
+		userControlElementTreeMgrProperty1.AutoSize = true;
+		userControlElementTreeMgrProperty1.BackColor = System.Drawing.SystemColors.Control;
+		userControlElementTreeMgrProperty1.ContextMenuStripCount = 2;
+		userControlElementTreeMgrProperty1.Dock = System.Windows.Forms.DockStyle.Fill;
 		userControlElementTreeMgrProperty1.EnabledTree = false;
 		userControlElementTreeMgrProperty1.ExtendStateClosedArrowImageIndex = 0;
 		userControlElementTreeMgrProperty1.ExtendStateOpenArrowImageIndex = 0;
-		((Control)(object)userControlElementTreeMgrProperty1).Font = new System.Drawing.Font("Segoe UI", 9f);
-		((UserControlElement)(object)userControlElementTreeMgrProperty1).FontSize = 9f;
+		userControlElementTreeMgrProperty1.Font = new System.Drawing.Font("Segoe UI", 9f);
+		userControlElementTreeMgrProperty1.FontSize = 9f;
 		userControlElementTreeMgrProperty1.HorizontalScrollBarEnabled = false;
 		userControlElementTreeMgrProperty1.LevelShifting = 18;
-		((Control)(object)userControlElementTreeMgrProperty1).Location = new System.Drawing.Point(0, 82);
-		((UserControlElement)(object)userControlElementTreeMgrProperty1).MultiSelect = false;
-		((Control)(object)userControlElementTreeMgrProperty1).Name = "userControlElementTreeMgrProperty1";
-		((Control)(object)userControlElementTreeMgrProperty1).Size = new System.Drawing.Size(341, 183);
+		userControlElementTreeMgrProperty1.Location = new System.Drawing.Point(0, 82);
+		userControlElementTreeMgrProperty1.MultiSelect = false;
+		userControlElementTreeMgrProperty1.Name = "userControlElementTreeMgrProperty1";
+		userControlElementTreeMgrProperty1.Size = new System.Drawing.Size(341, 183);
 		userControlElementTreeMgrProperty1.SplitterPosition = 0;
-		((Control)(object)userControlElementTreeMgrProperty1).TabIndex = 0;
-		((UserControlElement)(object)userControlElementTreeMgrProperty1).UpdateStyle = false;
-		((UserControlElement)(object)userControlElementTreeMgrProperty1).Updating = false;
-		((UserControlElement)(object)userControlElementTreeMgrProperty1).Version = 0u;
+		userControlElementTreeMgrProperty1.TabIndex = 0;
+		userControlElementTreeMgrProperty1.UpdateStyle = false;
+		userControlElementTreeMgrProperty1.Updating = false;
+		userControlElementTreeMgrProperty1.Version = 0u;
 		controlButtonOk.ButtonStyle = utilUIDotNet.Controls.ButtonStyles.OK;
-		((Control)(object)controlButtonOk).Font = new System.Drawing.Font("Segoe UI", 9f);
+		controlButtonOk.Font = new System.Drawing.Font("Segoe UI", 9f);
 		controlButtonOk.Image = null;
 		controlButtonOk.Label = "CAD#255#OK";
-		((Control)(object)controlButtonOk).Location = new System.Drawing.Point(56, 7);
-		((Control)(object)controlButtonOk).Name = "controlButtonOk";
-		((Control)(object)controlButtonOk).Size = new System.Drawing.Size(106, 30);
-		((Control)(object)controlButtonOk).TabIndex = 0;
-		((Control)(object)controlButtonOk).Text = "CAD#255#OK";
+		controlButtonOk.Location = new System.Drawing.Point(56, 7);
+		controlButtonOk.Name = "controlButtonOk";
+		controlButtonOk.Size = new System.Drawing.Size(106, 30);
+		controlButtonOk.TabIndex = 0;
+		controlButtonOk.Text = "CAD#255#OK";
 		controlButtonOk.TooltipText = "";
 		controlButtonOk.OnButtonClick += new utilUIDotNet.Controls.ControlButton.OnClickEventHandler(ControlButtonOk_OnButtonClick);
 		controlButtonCancel.ButtonStyle = utilUIDotNet.Controls.ButtonStyles.OK;
-		((Control)(object)controlButtonCancel).Font = new System.Drawing.Font("Segoe UI", 9f);
+		controlButtonCancel.Font = new System.Drawing.Font("Segoe UI", 9f);
 		controlButtonCancel.Image = null;
 		controlButtonCancel.Label = "CAD#333#Abbrechen";
-		((Control)(object)controlButtonCancel).Location = new System.Drawing.Point(178, 7);
-		((Control)(object)controlButtonCancel).Name = "controlButtonCancel";
-		((Control)(object)controlButtonCancel).Size = new System.Drawing.Size(106, 30);
-		((Control)(object)controlButtonCancel).TabIndex = 1;
-		((Control)(object)controlButtonCancel).Text = "CAD#333#Abbrechen";
+		controlButtonCancel.Location = new System.Drawing.Point(178, 7);
+		controlButtonCancel.Name = "controlButtonCancel";
+		controlButtonCancel.Size = new System.Drawing.Size(106, 30);
+		controlButtonCancel.TabIndex = 1;
+		controlButtonCancel.Text = "CAD#333#Abbrechen";
 		controlButtonCancel.TooltipText = "";
-		((Control)(object)controlButtonCancel).Click += new System.EventHandler(ControlButtonCancel_Click);
+		controlButtonCancel.Click += new System.EventHandler(ControlButtonCancel_Click);
 		panelButtons.Controls.Add(controlButtonCancel);
 		panelButtons.Controls.Add(controlButtonOk);
 		panelButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -243,25 +243,25 @@ public class FormMgrProperty : FormMgrBase
 		panelButtons.Size = new System.Drawing.Size(341, 42);
 		panelButtons.TabIndex = 1;
 		panelButtons.Resize += new System.EventHandler(PanelButtons_Resize);
-		((Control)(object)userControlDataFilter1).AllowDrop = true;
-		((Control)(object)userControlDataFilter1).Dock = System.Windows.Forms.DockStyle.Top;
+		userControlDataFilter1.AllowDrop = true;
+		userControlDataFilter1.Dock = System.Windows.Forms.DockStyle.Top;
 		userControlDataFilter1.FilterExpr = null;
-		((Control)(object)userControlDataFilter1).Font = new System.Drawing.Font("Segoe UI", 9f);
-		((Control)(object)userControlDataFilter1).Location = new System.Drawing.Point(0, 54);
-		((Control)(object)userControlDataFilter1).Name = "userControlDataFilter1";
-		((Control)(object)userControlDataFilter1).Size = new System.Drawing.Size(341, 28);
-		((Control)(object)userControlDataFilter1).TabIndex = 2;
-		((Control)(object)userControlDataFilter1).Visible = false;
-		((Control)(object)userControlDataStorage1).AllowDrop = true;
+		userControlDataFilter1.Font = new System.Drawing.Font("Segoe UI", 9f);
+		userControlDataFilter1.Location = new System.Drawing.Point(0, 54);
+		userControlDataFilter1.Name = "userControlDataFilter1";
+		userControlDataFilter1.Size = new System.Drawing.Size(341, 28);
+		userControlDataFilter1.TabIndex = 2;
+		userControlDataFilter1.Visible = false;
+		userControlDataStorage1.AllowDrop = true;
 		userControlDataStorage1.ConfirmDelete = true;
-		((Control)(object)userControlDataStorage1).Dock = System.Windows.Forms.DockStyle.Top;
+		userControlDataStorage1.Dock = System.Windows.Forms.DockStyle.Top;
 		userControlDataStorage1.EmptyText = "< unbenannt >";
-		((Control)(object)userControlDataStorage1).Font = new System.Drawing.Font("Segoe UI", 9f);
-		((Control)(object)userControlDataStorage1).Location = new System.Drawing.Point(0, 25);
-		((Control)(object)userControlDataStorage1).Name = "userControlDataStorage1";
+		userControlDataStorage1.Font = new System.Drawing.Font("Segoe UI", 9f);
+		userControlDataStorage1.Location = new System.Drawing.Point(0, 25);
+		userControlDataStorage1.Name = "userControlDataStorage1";
 		userControlDataStorage1.SelectedText = "";
-		((Control)(object)userControlDataStorage1).Size = new System.Drawing.Size(341, 29);
-		((Control)(object)userControlDataStorage1).TabIndex = 3;
+		userControlDataStorage1.Size = new System.Drawing.Size(341, 29);
+		userControlDataStorage1.TabIndex = 3;
 		base.AutoScaleDimensions = new System.Drawing.SizeF(7f, 15f);
 		BackColor = System.Drawing.SystemColors.Control;
 		base.ClientSize = new System.Drawing.Size(341, 307);
