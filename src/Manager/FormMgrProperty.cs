@@ -146,9 +146,9 @@ public class FormMgrProperty : FormMgrBase
 	{
 		// Splits the free width into three equal gaps. Example: width 341, two 106 px buttons:
 		// (341-212)/3 = 43, OK at 43, Cancel at 149+43 = 192.
-		int num = (base.Width - (controlButtonCancel.Width + controlButtonOk.Width)) / 3;
-		controlButtonOk.Left = num;
-		controlButtonCancel.Left = controlButtonOk.Right + num;
+		int gap = (base.Width - (controlButtonCancel.Width + controlButtonOk.Width)) / 3;
+		controlButtonOk.Left = gap;
+		controlButtonCancel.Left = controlButtonOk.Right + gap;
 	}
 
 	/// <summary>
