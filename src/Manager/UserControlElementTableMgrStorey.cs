@@ -68,7 +68,7 @@ public class UserControlElementTableMgrStorey : UserControlElementTable
 	{
 		// Menu commands run only inside a FormMgrStorey in the default display style; in any other
 		// host or style they are not executed and false is returned.
-		if (base.ParentForm != null && base.ParentForm is FormMgrStorey && ((FormMgrStorey)(object)base.ParentForm).DisplayStyle == FormMgrStorey.DisplayStyleType.Table)
+		if (base.ParentForm != null && base.ParentForm is FormMgrStorey && ((FormMgrStorey)base.ParentForm).DisplayStyle == FormMgrStorey.DisplayStyleType.Table)
 		{
 			return base.ExecuteToolStripDropDownItem(toolStripDropDownItem);
 		}
@@ -79,7 +79,7 @@ public class UserControlElementTableMgrStorey : UserControlElementTable
 	{
 		if (ElementContextMenu != null && sourceItem != null)
 		{
-			((UserControlElementItem)(object)sourceItem).ShowContextMenu(MousePosition, ElementContextMenu);
+			sourceItem.ShowContextMenu(MousePosition, ElementContextMenu);
 		}
 	}
 

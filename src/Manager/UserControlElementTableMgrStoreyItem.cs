@@ -15,7 +15,7 @@ public class UserControlElementTableMgrStoreyItem : UserControlElementTableItem
 	/// The cast throws if the base item data is of another type;
 	/// UserControlElementTableMgrStoreyItemData.GenerateControl is what creates this control.
 	/// </summary>
-	public UserControlElementTableMgrStoreyItemData ItemData => (UserControlElementTableMgrStoreyItemData)(object)base.ItemData;
+	public UserControlElementTableMgrStoreyItemData ItemData => (UserControlElementTableMgrStoreyItemData)base.ItemData;
 
 	public UserControlElementTableMgrStoreyItem()
 	{
@@ -31,7 +31,7 @@ public class UserControlElementTableMgrStoreyItem : UserControlElementTableItem
 		base.UpdateControl(args);
 		if (args.ItemData != null && args.ItemData is UserControlElementTableMgrStoreyItemData)
 		{
-			UpdateControl((UserControlElementTableMgrStoreyItemData)(object)args.ItemData, args.SizeChanged);
+			UpdateControl((UserControlElementTableMgrStoreyItemData)args.ItemData, args.SizeChanged);
 		}
 	}
 
@@ -40,9 +40,9 @@ public class UserControlElementTableMgrStoreyItem : UserControlElementTableItem
 		// The selection is shaded only up to the first vertical splitter, so columns to its right
 		// stay unshaded; with no splitter it spans the full width less one pixel.
 		int num = base.ClientRectangle.Width - 1;
-		if (((UserControlElementItemData)ItemData).VSplitterCount > 0)
+		if (ItemData.VSplitterCount > 0)
 		{
-			num = ((UserControlElementItemData)ItemData).GetVSplitterItem(0).Left - 1;
+			num = ItemData.GetVSplitterItem(0).Left - 1;
 		}
 		Rectangle rectangle = new Rectangle(base.ClientRectangle.Left, base.ClientRectangle.Top, num, base.ClientRectangle.Height - 2);
 		// Selection passes 75 and hover highlight passes 40 over the same rectangle, so the two
@@ -53,9 +53,9 @@ public class UserControlElementTableMgrStoreyItem : UserControlElementTableItem
 	protected override void OnPaintHighlight(Graphics graphics)
 	{
 		int num = base.ClientRectangle.Width - 1;
-		if (((UserControlElementItemData)ItemData).VSplitterCount > 0)
+		if (ItemData.VSplitterCount > 0)
 		{
-			num = ((UserControlElementItemData)ItemData).GetVSplitterItem(0).Left - 1;
+			num = ItemData.GetVSplitterItem(0).Left - 1;
 		}
 		Rectangle rectangle = new Rectangle(base.ClientRectangle.Left, base.ClientRectangle.Top, num, base.ClientRectangle.Height - 2);
 		base.DrawGradientBrush(graphics, rectangle, SystemColors.Highlight, 40);

@@ -18,7 +18,7 @@ public class UserControlElementTreeMgrStoreyItem : UserControlElementTreeMgrDefa
 	/// <summary>
 	/// The cast throws if the base item data is of another type.
 	/// </summary>
-	public UserControlElementTreeMgrStoreyItemData ItemData => (UserControlElementTreeMgrStoreyItemData)(object)base.ItemData;
+	public UserControlElementTreeMgrStoreyItemData ItemData => (UserControlElementTreeMgrStoreyItemData)base.ItemData;
 
 	public UserControlElementTreeMgrStoreyItem()
 	{
@@ -35,7 +35,7 @@ public class UserControlElementTreeMgrStoreyItem : UserControlElementTreeMgrDefa
 		// Item data of any other type gets only the base update.
 		if (args.ItemData != null && args.ItemData is UserControlElementTreeMgrStoreyItemData)
 		{
-			UpdateControl((UserControlElementTreeMgrStoreyItemData)(object)args.ItemData, args.SizeChanged);
+			UpdateControl((UserControlElementTreeMgrStoreyItemData)args.ItemData, args.SizeChanged);
 		}
 	}
 
