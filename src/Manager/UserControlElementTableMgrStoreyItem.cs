@@ -39,12 +39,12 @@ public class UserControlElementTableMgrStoreyItem : UserControlElementTableItem
 	{
 		// The selection is shaded only up to the first vertical splitter, so columns to its right
 		// stay unshaded; with no splitter it spans the full width less one pixel.
-		int num = base.ClientRectangle.Width - 1;
+		int width = base.ClientRectangle.Width - 1;
 		if (ItemData.VSplitterCount > 0)
 		{
-			num = ItemData.GetVSplitterItem(0).Left - 1;
+			width = ItemData.GetVSplitterItem(0).Left - 1;
 		}
-		Rectangle rectangle = new Rectangle(base.ClientRectangle.Left, base.ClientRectangle.Top, num, base.ClientRectangle.Height - 2);
+		Rectangle rectangle = new Rectangle(base.ClientRectangle.Left, base.ClientRectangle.Top, width, base.ClientRectangle.Height - 2);
 		// Selection passes 75 and hover highlight passes 40 over the same rectangle, so the two
 		// states stay distinguishable.
 		base.DrawGradientBrush(graphics, rectangle, SystemColors.Highlight, 75);
@@ -52,12 +52,12 @@ public class UserControlElementTableMgrStoreyItem : UserControlElementTableItem
 
 	protected override void OnPaintHighlight(Graphics graphics)
 	{
-		int num = base.ClientRectangle.Width - 1;
+		int width = base.ClientRectangle.Width - 1;
 		if (ItemData.VSplitterCount > 0)
 		{
-			num = ItemData.GetVSplitterItem(0).Left - 1;
+			width = ItemData.GetVSplitterItem(0).Left - 1;
 		}
-		Rectangle rectangle = new Rectangle(base.ClientRectangle.Left, base.ClientRectangle.Top, num, base.ClientRectangle.Height - 2);
+		Rectangle rectangle = new Rectangle(base.ClientRectangle.Left, base.ClientRectangle.Top, width, base.ClientRectangle.Height - 2);
 		base.DrawGradientBrush(graphics, rectangle, SystemColors.Highlight, 40);
 	}
 

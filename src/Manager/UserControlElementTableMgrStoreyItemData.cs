@@ -159,7 +159,7 @@ public class UserControlElementTableMgrStoreyItemData : UserControlElementTableI
 		UserControlElementItemData.ImageItem imageItem = null;
 		if (ImageCount > 0)
 		{
-			int num = 0;
+			int imagesWidth = 0;
 			for (int i = 0; i < ImageCount; i++)
 			{
 				imageItem = base.GetImageItem(i);
@@ -167,16 +167,16 @@ public class UserControlElementTableMgrStoreyItemData : UserControlElementTableI
 				// the placement loop.
 				if (imageItem != null && imageItem.ImageIndex > -1)
 				{
-					num += imageItem.Size.Width;
+					imagesWidth += imageItem.Size.Width;
 					if (imageItem.Size.Width > 0 && i > 0)
 					{
-						num += ImageSpaceX;
+						imagesWidth += ImageSpaceX;
 					}
 				}
 			}
-			if (num > 0)
+			if (imagesWidth > 0)
 			{
-				posX = (base.MinimumWidth - num) / 2;
+				posX = (base.MinimumWidth - imagesWidth) / 2;
 				if (posX < 0)
 				{
 					posX = ImageSpaceX;
