@@ -30,7 +30,7 @@ public class UserControlElementTreeMgrClassify : UserControlElementTreeMgrDefaul
 	private void InitializeComponent()
 	{
 		SuspendLayout();
-		((ContainerControl)this).AutoScaleDimensions = new System.Drawing.SizeF(6f, 14f);
+		AutoScaleDimensions = new System.Drawing.SizeF(6f, 14f);
 		Name = "UserControlElementTreeMgrClassify";
 		ResumeLayout(false);
 	}

@@ -30,7 +30,7 @@ public class UserControlElementTreeMgrLayerFilter : UserControlElementTreeMgrDef
 	private void InitializeComponent()
 	{
 		SuspendLayout();
-		((ContainerControl)this).AutoScaleDimensions = new System.Drawing.SizeF(6f, 14f);
+		AutoScaleDimensions = new System.Drawing.SizeF(6f, 14f);
 		Name = "UserControlElementTreeMgrLayerFilter";
 		ResumeLayout(false);
 	}

@@ -68,7 +68,7 @@ public class UserControlElementTreeMgrStorey : UserControlElementTreeMgrDefault
 	private void InitializeComponent()
 	{
 		SuspendLayout();
-		((ContainerControl)this).AutoScaleDimensions = new System.Drawing.SizeF(6f, 14f);
+		AutoScaleDimensions = new System.Drawing.SizeF(6f, 14f);
 		Name = "UserControlElementTreeMgrStorey";
 		ResumeLayout(false);
 	}
