@@ -86,7 +86,7 @@ namespace cadUIDotNet.Manager
         /// <summary>
         /// Linked items never change their expanded state.
         /// </summary>
-        private void ToogleExpand()
+        private void ToggleExpand()
         {
             if (ItemData != null && !ItemData.Linked)
             {
@@ -104,7 +104,7 @@ namespace cadUIDotNet.Manager
                 {// we click on the | -> go to the root item of ths line
                     ItemData.RestoreItem(true);
                 }
-                ToogleExpand();
+                ToggleExpand();
             }
             else
             {
@@ -253,7 +253,7 @@ namespace cadUIDotNet.Manager
                 }
                 // Only items with children toggle. The base handler still runs for every button.
                 if(ItemData.Items!=null&&ItemData.Items.Count>0){
-                    ToogleExpand();
+                    ToggleExpand();
                 }
             }
             base.TextItemMouseClick(index, e);
