@@ -168,7 +168,7 @@ namespace cadUIDotNet.Manager
                         // The connector sits 8 pixels left of this control, outside its own
                         // bounds, so it has to be drawn on the parent element's surface in parent
                         // coordinates.
-                        using (Graphics tmpGraphics = ((Control)ItemData.ParentElement).CreateGraphics())
+                        using (Graphics tmpGraphics = ItemData.ParentElement.CreateGraphics())
                         {//left vertical 
                             tmpGraphics.DrawLine(linePen, Left - 8, Top, Left - 8, Bottom);
                             UserControlElementTreeItemData lastPropertyChild = propertyParent.GetLastPropertyChild();
