@@ -282,8 +282,8 @@ namespace cadUIDotNet.Manager
       {
         // Rounds to two decimals before scaling, for example 0.5082 becomes 0.51 and is stored as
         // 51.
-        double d = Math.Round(this.GetSplitterDistance(), 2) * 100;
-        config.ChgInt("splitterDistance", (int)Math.Round(d));
+        double percentage = Math.Round(this.GetSplitterDistance(), 2) * 100;
+        config.ChgInt("splitterDistance", (int)Math.Round(percentage));
       }
       base.SaveUIConfig();
     }
