@@ -122,7 +122,7 @@ namespace cadUIDotNet.Manager
     {
       // Returns the splitter position as a fraction of the client height, for example 187 / 368 ≈
       // 0.51.
-      return (double)splitContainerMgrLayer.SplitterDistance / (double)splitContainerMgrLayer.ClientRectangle.Height;
+      return (double)splitContainerMgrLayer.SplitterDistance / splitContainerMgrLayer.ClientRectangle.Height;
     }
     #endregion
 
