@@ -1,6 +1,5 @@
 using CutilDotNet.Helper;
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using utilUIDotNet.UserControls;
@@ -10,55 +9,160 @@ namespace cadUIDotNet.Property
 {
     public partial class UserControlPropertyButton : UserControlPropertyBase
     {
-     
-
-        #region Component Designer generated code
-        /// <summary> 
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        /// <summary> 
-        /// Clean up any resources being used.
-        /// </summary>
-        protected override void Dispose(bool disposing)
+        private const int ConstSpaceX = 2;
+        private bool entered;
+        // Constructors
+        public UserControlPropertyButton()
+            : base()
         {
-            // components stays null unless the designer adds any.
-            if (disposing && (components != null))
+            this.InitializeComponent();
+            entered = false;
+        }
+        private void UpdateControl(UserControlPropertyValueBaseData itemData, UserControlElementItem.UpdateControlArgs args)
+        {
+        }
+
+        // Overwitten methods from UserControlElementItem
+        protected override void UpdateControl(UserControlElementItem.UpdateControlArgs args)
+        {
+            base.UpdateControl(args);
+            if (args.ItemData != null && args.ItemData is UserControlPropertyValueBaseData)
+                this.UpdateControl((UserControlPropertyValueBaseData)args.ItemData, args);
+        }
+
+        //*********** Painting **************
+        // ************************************
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            // Draws only when bound to button data. The text is inset one pixel on every side and
+            // centred on a single line.
+            if (this.ItemData != null && this.ItemData is UserControlPropertyButtonData)
             {
-                components.Dispose();
+                UserControlPropertyButtonData bitmapData = (UserControlPropertyButtonData)this.ItemData;
+                Rectangle rect = new Rectangle(1, 1, ClientRectangle.Width - 2, ClientRectangle.Height - 2);
+                // entered is set both by mouse-over and by focus, but only the mouse handlers
+                // repaint at once.
+                if (entered)
+                    DrawGradientBrush(e.Graphics, e.ClipRectangle, Colors.Highlight.OnOver, 40);
+                SetFontBrush(bitmapData.FontColor);
+                e.Graphics.DrawString(bitmapData.ValueAsString, bitmapData.Font, FontBrush, rect, Fonts.Formats.NoWrapNoLimitAndLineCentered);
             }
-            // Must run, because UserControlPropertyBase disposes the font brush there.
-            base.Dispose(disposing);
         }
 
-        /// <summary> 
-        /// Required method for Designer support - do not modify 
-        /// the contents of this method with the code editor.
-        /// </summary>
-        private void InitializeComponent()
+        //****** Events ***********
+        // ************************
+        protected override void OnMouseHover(EventArgs e)
         {
-            this.SuspendLayout();
-            // 
-            // UserControlPropertyButton
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 14F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.BackColor = System.Drawing.SystemColors.Control;
-            this.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.Name = "UserControlPropertyButton";
-            this.Size = new System.Drawing.Size(152, 40);
-            this.DoubleClick += new System.EventHandler(this.UserControlPropertyValueBase_DoubleClick);
-            this.MouseLeave += new System.EventHandler(this.UserControlPropertyButton_MouseLeave);
-            this.Click += new System.EventHandler(this.UserControlPropertyValueBase_Click);
-            this.Leave += new System.EventHandler(this.UserControlPropertyButton_Leave);
-            this.Enter += new System.EventHandler(this.UserControlPropertyButton_Enter);
-            this.MouseEnter += new System.EventHandler(this.UserControlPropertyButton_MouseEnter);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UserControlPropertyButton_KeyDown);
-            this.ResumeLayout(false);
-
+            // Wrapping the args with this control as sender lets an adopting container tell which
+            // child is hovered.
+            PropertyContainerEventArgs imageArgs = new PropertyContainerEventArgs(this);
+            base.OnMouseHover(imageArgs);
         }
-        #endregion
-    }
-}
+        private void UserControlPropertyButton_Enter(object sender, EventArgs e)
+        {
+            this.entered = true;
+        }
+
+        private void UserControlPropertyButton_MouseEnter(object sender, EventArgs e)
+        {
+            this.entered = true;
+            this.Refresh();
+        }
+
+        private void UserControlPropertyButton_Leave(object sender, EventArgs e)
+        {
+            this.entered = false;
+        }
+
+        private void UserControlPropertyButton_MouseLeave(object sender, EventArgs e)
+        {
+            this.entered = false;
+            this.Refresh();
+        }
+
+        /// <summary>
+        /// Click, double-click and Return all end up here. A locked button never notifies.
+        /// </summary>
+        private void PressedButton()
+        {
+            if (this.ItemData != null)
+            {
+                UserControlPropertyButtonData data = this.ItemData as UserControlPropertyButtonData;
+                if (data != null && !data.Locked)
+                {
+                    data.NotifyValueChanged();
+                }
+            }
+        }
+ 
+
+        /// <summary>
+        /// Click is raised only through UserControlPropertyBase.OnClick. It is skipped when a
+        /// locked item's click goes to an adopting container, or when the data is not property
+        /// data.
+        /// </summary>
+        private void UserControlPropertyValueBase_Click(object sender, EventArgs e)
+        {
+            this.PressedButton();
+        }
+
+        /// <summary>
+        /// WinForms raises Click before DoubleClick, so a double-click reaches PressedButton twice.
+        /// </summary>
+        private void UserControlPropertyValueBase_DoubleClick(object sender, EventArgs e)
+        {
+            this.PressedButton();
+        }
+
+        private void UserControlPropertyButton_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+                this.PressedButton();
+        }
+
+    } // UserControlPropertyButton
+    /// <summary>
+    /// Data for a clickable text item. Its text is the caption, and a press raises ValueChanged.
+    /// </summary>
+    public class UserControlPropertyButtonData : UserControlPropertyBaseData
+    {
+        // Own member variables
+        private string value;
+
+        // Constructors
+        public UserControlPropertyButtonData()
+            : base()
+        {
+            value = "";
+        }
+
+        public string Value
+        {
+            get { return value; }
+            set { this.value = value; }
+        }
+        /// <summary>
+        /// Reads and writes the same field as Value.
+        /// </summary>
+        public virtual string ValueAsString
+        {
+            get { return value; }
+            set { this.value = value; }
+        }
+
+        // Overwitten methods from UserControlElementItemData
+        protected override string GetControlType()
+        {
+            return typeof(UserControlPropertyButton).Name;
+        }
+        protected override UserControlElementItem GenerateControl()
+        {
+            return new UserControlPropertyButton();
+        }
+        protected override void LoadControl()
+        {
+            base.LoadControl();
+        }
+    } // UserControlPropertyButtonData
+} // cadUIDotNet.Property
