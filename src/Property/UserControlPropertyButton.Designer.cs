@@ -49,9 +49,9 @@ namespace cadUIDotNet.Property
             this.ForeColor = System.Drawing.SystemColors.ControlText;
             this.Name = "UserControlPropertyButton";
             this.Size = new System.Drawing.Size(152, 40);
-            this.DoubleClick += new System.EventHandler(this.UserControlPropertyValueBase_DoubleClick);
+            this.DoubleClick += new System.EventHandler(this.UserControlPropertyButton_DoubleClick);
             this.MouseLeave += new System.EventHandler(this.UserControlPropertyButton_MouseLeave);
-            this.Click += new System.EventHandler(this.UserControlPropertyValueBase_Click);
+            this.Click += new System.EventHandler(this.UserControlPropertyButton_Click);
             this.Leave += new System.EventHandler(this.UserControlPropertyButton_Leave);
             this.Enter += new System.EventHandler(this.UserControlPropertyButton_Enter);
             this.MouseEnter += new System.EventHandler(this.UserControlPropertyButton_MouseEnter);

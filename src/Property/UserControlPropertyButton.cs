@@ -39,14 +39,14 @@ namespace cadUIDotNet.Property
             // centred on a single line.
             if (this.ItemData != null && this.ItemData is UserControlPropertyButtonData)
             {
-                UserControlPropertyButtonData bitmapData = (UserControlPropertyButtonData)this.ItemData;
+                UserControlPropertyButtonData buttonData = (UserControlPropertyButtonData)this.ItemData;
                 Rectangle rect = new Rectangle(1, 1, ClientRectangle.Width - 2, ClientRectangle.Height - 2);
                 // entered is set both by mouse-over and by focus, but only the mouse handlers
                 // repaint at once.
                 if (entered)
                     DrawGradientBrush(e.Graphics, e.ClipRectangle, Colors.Highlight.OnOver, 40);
-                SetFontBrush(bitmapData.FontColor);
-                e.Graphics.DrawString(bitmapData.ValueAsString, bitmapData.Font, FontBrush, rect, Fonts.Formats.NoWrapNoLimitAndLineCentered);
+                SetFontBrush(buttonData.FontColor);
+                e.Graphics.DrawString(buttonData.ValueAsString, buttonData.Font, FontBrush, rect, Fonts.Formats.NoWrapNoLimitAndLineCentered);
             }
         }
 
@@ -56,8 +56,8 @@ namespace cadUIDotNet.Property
         {
             // Wrapping the args with this control as sender lets an adopting container tell which
             // child is hovered.
-            PropertyContainerEventArgs imageArgs = new PropertyContainerEventArgs(this);
-            base.OnMouseHover(imageArgs);
+            PropertyContainerEventArgs hoverArgs = new PropertyContainerEventArgs(this);
+            base.OnMouseHover(hoverArgs);
         }
         private void UserControlPropertyButton_Enter(object sender, EventArgs e)
         {
@@ -102,7 +102,7 @@ namespace cadUIDotNet.Property
         /// locked item's click goes to an adopting container, or when the data is not property
         /// data.
         /// </summary>
-        private void UserControlPropertyValueBase_Click(object sender, EventArgs e)
+        private void UserControlPropertyButton_Click(object sender, EventArgs e)
         {
             this.PressedButton();
         }
@@ -110,7 +110,7 @@ namespace cadUIDotNet.Property
         /// <summary>
         /// WinForms raises Click before DoubleClick, so a double-click reaches PressedButton twice.
         /// </summary>
-        private void UserControlPropertyValueBase_DoubleClick(object sender, EventArgs e)
+        private void UserControlPropertyButton_DoubleClick(object sender, EventArgs e)
         {
             this.PressedButton();
         }
