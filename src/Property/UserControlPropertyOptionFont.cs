@@ -207,7 +207,7 @@ namespace cadUIDotNet.Property
 			}
 		}
 
-		private void UserControlPropertyOption_Click(object sender, System.EventArgs e)
+		private void UserControlPropertyOptionFont_Click(object sender, System.EventArgs e)
 		{
 			if (!editing) 
 			{
@@ -339,7 +339,7 @@ namespace cadUIDotNet.Property
 			this.Controls.Add(this.controlPropertyFontComboBox);
 			this.Name = "UserControlPropertyOptionFont";
 			this.Size = new System.Drawing.Size(129, 30);
-			this.Click += new System.EventHandler(this.UserControlPropertyOption_Click);
+			this.Click += new System.EventHandler(this.UserControlPropertyOptionFont_Click);
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UserControlPropertyOptionFont_KeyDown);
 			this.ResumeLayout(false);
 

@@ -195,10 +195,10 @@ public class UserControlPropertyOptionFontData: UserControlPropertyBaseData
 	/// </summary>
 	public override void DeactivateItem() 
 	{
-		UserControlPropertyOptionFont element = Control as UserControlPropertyOptionFont;
-		if (element != null)
+		UserControlPropertyOptionFont fontControl = Control as UserControlPropertyOptionFont;
+		if (fontControl != null)
 		{
-			element.EndEdit();
+			fontControl.EndEdit();
 		}
 	}
 }
