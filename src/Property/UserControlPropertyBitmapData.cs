@@ -11,7 +11,7 @@ public class UserControlPropertyBitmapData: UserControlPropertyBaseData
 	private String bitmapName;
 	private bool alreadyUpdating;
 	private IntPtr hImage;
-	private bool bitmapWithoutList;
+	private bool isBitmapWithoutList;
 	public bool AlreadyUpdating
 	{
 		set { alreadyUpdating = value;}
@@ -19,7 +19,7 @@ public class UserControlPropertyBitmapData: UserControlPropertyBaseData
 
 	public bool IsBitmapWithoutList
 	{
-		get { return bitmapWithoutList;}
+		get { return isBitmapWithoutList;}
 	}
 
 	public UserControlPropertyBitmapData()
@@ -28,7 +28,7 @@ public class UserControlPropertyBitmapData: UserControlPropertyBaseData
 		bitmapName = null;
 		imageIndex = -1;
 		alreadyUpdating = false;
-		this.bitmapWithoutList = false;
+		this.isBitmapWithoutList = false;
 		this.hImage = new IntPtr();
 	}
 
@@ -100,11 +100,11 @@ public class UserControlPropertyBitmapData: UserControlPropertyBaseData
 		set { hImage = value;
 			if (hImage != IntPtr.Zero)
 			{
-				bitmapWithoutList = true;
+				isBitmapWithoutList = true;
 			}
 			else 
 			{
-				bitmapWithoutList = false;
+				isBitmapWithoutList = false;
 			}
 		}
 	}
